@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Easing curves; each family lists Out, In, InOut, OutIn in the same order.
+/// </summary>
+public enum EasingEquation {
+    Linear,
+    QuadEaseOut,
+    QuadEaseIn,
+    QuadEaseInOut,
+    QuadEaseOutIn,
+    ExpoEaseOut,
+    ExpoEaseIn,
+    ExpoEaseInOut,
+    ExpoEaseOutIn,
+    CubicEaseOut,
+    CubicEaseIn,
+    CubicEaseInOut,
+    CubicEaseOutIn,
+    QuartEaseOut,
+    QuartEaseIn,
+    QuartEaseInOut,
+    QuartEaseOutIn,
+    QuintEaseOut,
+    QuintEaseIn,
+    QuintEaseInOut,
+    QuintEaseOutIn,
+    CircEaseOut,
+    CircEaseIn,
+    CircEaseInOut,
+    CircEaseOutIn,
+    SineEaseOut,
+    SineEaseIn,
+    SineEaseInOut,
+    SineEaseOutIn,
+    ElasticEaseOut,
+    ElasticEaseIn,
+    ElasticEaseInOut,
+    ElasticEaseOutIn,
+    BounceEaseOut,
+    BounceEaseIn,
+    BounceEaseInOut,
+    BounceEaseOutIn,
+    BackEaseOut,
+    BackEaseIn,
+    BackEaseInOut,
+    BackEaseOutIn
+}

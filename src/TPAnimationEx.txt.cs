@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// TPAnimationEx
+/// </summary>
+public class TPAnimationEx : MonoBehaviour
+{
+}

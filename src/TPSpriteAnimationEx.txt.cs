@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// TPSpriteAnimationEx
+/// spriteAnimation class extension
+/// </summary>
+public class TPSpriteAnimationEx : TPSpriteAnimation
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// TPSpriteEx
+/// Sprite class extension
+/// </summary>
+public class TPSpriteEx : TPSprite
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// TPStaticSpriteEx 
+/// staticSprite class extension
+/// </summary>
+public class TPStaticSpriteEx : TPStaticSprite
+{
+}

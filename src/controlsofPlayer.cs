@@ -1,0 +1,22 @@
+/*
+ * Once the PlayerControl on this object reports a finished lap, it enables the front wheel's
+ * WheelSkidmarks component, checking on every physics step.
+ */
+using UnityEngine;
+
+public class controlsofPlayer : MonoBehaviour {
+
+	public WheelCollider frontWheel1;
+	WheelSkidmarks jsScript;
+	void Start () {
+
+	}
+	
+	void FixedUpdate () {
+		if (transform.GetComponent<PlayerControl> ().lapCompletebool == true) 
+		{
+			jsScript = frontWheel1.GetComponent<WheelSkidmarks>();
+			jsScript.enabled = true;
+		}
+	}
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves knockout opponents along local left while the game mode is Idle. The step uses
+/// fixedDeltaTime although it runs in Update, so distance per second grows with frame rate.
+/// </summary>
+public class opponentTranslate : MonoBehaviour {
+
+	public Transform childplayer;
+	public Transform player;
+	
+	private bool isOpponent1;
+	private opponentControl script;
+	private bool knockoutenter;
+	private int level;
+
+	private float normalSpeed;
+	private float crashedSpeed;
+	// Use this for initialization
+	void Start () {
+		
+		level = PlayerPrefs.GetInt("KnockOutLevel");
+		script = childplayer.GetComponent<opponentControl>();
+		if(transform.name.Equals("opponent1"))
+		{
+			isOpponent1 = true;
+		}
+		else
+		{
+			isOpponent1 = false;
+		}
+		
+		// An unmatched bikeCount leaves both speeds at zero.
+		if(bikeSelection.bikeCount == 2 || bikeSelection.bikeCount == 1)
+		{
+			normalSpeed = 60;
+			crashedSpeed = 50;
+		}
+		else if(bikeSelection.bikeCount == 4 || bikeSelection.bikeCount == 3 || bikeSelection.bikeCount == 7)
+		{
+			normalSpeed = 70;
+			crashedSpeed = 60;
+		}
+		else if(bikeSelection.bikeCount == 5 || bikeSelection.bikeCount == 6 || bikeSelection.bikeCount == 8)
+		{
+			normalSpeed = 80;
+			crashedSpeed = 70;
+		}
+		else if(bikeSelection.bikeCount == 9)
+		{
+			normalSpeed = 90;
+			crashedSpeed = 80;
+		}
+		else if(bikeSelection.bikeCount == 10)
+		{
+			normalSpeed = 100;
+			crashedSpeed = 90;
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(graphicsStyle.gameMode == "Idle")
+		{
+			if(tallguyControls.startGame && script.startRace && !script.crashed && isOpponent1 && !player.GetComponent<tallguyControls>().crash)
+			{
+				// Levels 1 and 3 add a flat 1 unit per frame, e.g. 60 * 0.02 + 1 gives 2.2 units,
+				// and only there opponent1 keeps moving while the player is crashed.
+				if(level !=1 && level !=3)
+				transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+				else if(level == 1 || level ==3)
+				transform.Translate(Vector3.left * (normalSpeed* Time.fixedDeltaTime+1));
+			}
+			else if(tallguyControls.startGame && script.startRace && !script.crashed && isOpponent1 && player.GetComponent<tallguyControls>().crash)
+			{
+				if(level == 1 || level ==3)
+				transform.Translate(Vector3.left * (normalSpeed* Time.fixedDeltaTime+1));
+			}
+			else if(!isOpponent1 && tallguyControls.startGame && script.startRace && !script.crashed)
+			{
+				if(script.left)
+				{
+					knockoutenter = knockoutMovement.enter;
+				}
+				else if(script.right)
+				{
+					knockoutenter = knockoutMovement.rightenter;
+				}
+				
+				if(!player.GetComponent<tallguyControls>().crash)
+				{
+					transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+				}
+				else if(player.GetComponent<tallguyControls>().crash && !knockoutenter)
+				{
+					transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+				}
+			}
+			if(tallguyControls.startGame && script.startRace && script.crashed && !script.bikeCrashed)
+			{
+				transform.Translate(Vector3.left * crashedSpeed* Time.fixedDeltaTime);
+			}
+			
+			
+			// After the player dies every opponent drifts 0.7 units a frame, frame-rate dependent.
+			if(tallguyControls.startGame && tallguyControls.isdead)
+			{
+				transform.Translate(Vector3.left * 0.7f);
+			}
+		}
+	}
+}
