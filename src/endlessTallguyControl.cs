@@ -753,7 +753,7 @@ void crashOn() {
 	if (col.transform.root.name.Contains ("Fatguy")) {
 						// The attacking state comes from child 1 of the opponent root. If neither
 						// name matches, the value from the last collision is kept.
-						oppoattack = col.transform.root.GetChild (1).GetComponent<controls> ().isAttacking;
+						oppoattack = col.transform.root.GetChild (1).GetComponent<Opponentendless> ().isAttacking;
 				} else if (col.transform.root.name.Contains ("heavybike")) {
 						oppoattack = col.transform.root.GetChild (1).GetComponent<Opponentendless> ().isAttacking;
 				}
@@ -874,8 +874,8 @@ void crashOn() {
 
 		ragdoll.transform.position = new Vector3 (ragdoll.position.x, player.position.y + 2.5f, player.position.z + 1);
 		// The camera switches to the ragdoll's Bip01 body so it follows the thrown rider.
-		GameObject.Find ("Main Camera").GetComponent<camFollow> ().target = ragdoll_rigid;
-		GameObject.Find ("Main Camera").GetComponent<camFollow> ().player = ragdoll_rigid;
+		GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target = ragdoll_rigid;
+		GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().player = ragdoll_rigid;
 		ragdoll_rigid.rigidbody.velocity = new Vector3 (0, 0, 80f);
 		gameObject.rigidbody.velocity = Vector3.zero;
 		gameObject.rigidbody.angularVelocity = Vector3.zero;
@@ -924,8 +924,8 @@ void crashOn() {
 		ragdoll.active=true;
 		
 		ragdoll.transform.position = new Vector3 (ragdoll.position.x, player.position.y + 2.5f, player.position.z + 1);
-		GameObject.Find("Main Camera").GetComponent<camFollow>().target = ragdoll_rigid;
-		GameObject.Find("Main Camera").GetComponent<camFollow>().player = ragdoll_rigid;
+		GameObject.Find("Main Camera").GetComponent<MotorCamera>().target = ragdoll_rigid;
+		GameObject.Find("Main Camera").GetComponent<MotorCamera>().player = ragdoll_rigid;
 		ragdoll_rigid.rigidbody.velocity = new Vector3(0, 0, 80f);
 		gameObject.rigidbody.velocity = Vector3.zero;
 		gameObject.rigidbody.angularVelocity = Vector3.zero;

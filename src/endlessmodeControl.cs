@@ -666,7 +666,7 @@ public class endlessmodeControl : MonoBehaviour
 		{
 			// The hit only counts if the opponent was mid-attack; the opponent's script is read
 			// from the root's second child, so both opponent prefabs must keep that child order.
-			oppoattack=col.transform.root.GetChild(1).GetComponent<controls>().isAttacking;
+			oppoattack=col.transform.root.GetChild(1).GetComponent<Opponentendless>().isAttacking;
 
 		}
 		else if(col.transform.root.gameObject.name.Contains("heavybike"))

@@ -722,8 +722,8 @@ public class endlessmodeGraphics: MonoBehaviour
 			chances = 3;
 			MAX_HEALTH = (int)INITIAL_HEALTH;
 			if (levelID == 1) {
-				GameObject.Find ("Main Camera").GetComponent<camFollow> ().target = player;
-				GameObject.Find ("Main Camera").GetComponent<camFollow> ().player = player;
+				GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target = player;
+				GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().player = player;
 				player.GetComponent<endlessTallguyControl> ().continueGame = true;
 			} else if (levelID == 0) {
 				player.GetComponent<endlessmodeControl> ().continueGame = true;

@@ -71,7 +71,7 @@ public class fatguytranslate : MonoBehaviour {
 			playerDeath   = endlessTallguyControl.isdead;
 		}
 		
-		if(!childplayer.GetComponent<controls>().crashed && start && endlessmodeGraphics.gameMode == "Idle" && !playerCrashed)
+		if(!childplayer.GetComponent<Opponentendless>().crashed && start && endlessmodeGraphics.gameMode == "Idle" && !playerCrashed)
 		{
 			// Any other saved "show" value never moves the rider here.
 			if(showTutorial == 1)
@@ -79,7 +79,7 @@ public class fatguytranslate : MonoBehaviour {
 			else if(showTutorial == 0 && tutorialScript.demoMode == "play")
 				itself.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
 		}
-		if(start && childplayer.GetComponent<controls>().crashed && !childplayer.GetComponent<controls>().bikeCrashed && endlessmodeGraphics.gameMode == "Idle")
+		if(start && childplayer.GetComponent<Opponentendless>().crashed && !childplayer.GetComponent<Opponentendless>().bikeCrashed && endlessmodeGraphics.gameMode == "Idle")
 		{
 			// Only while the rider is down and the bike itself is not, e.g. bike 1 gives 50
 			// instead of 60.

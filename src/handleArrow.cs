@@ -65,11 +65,11 @@ public class handleArrow : MonoBehaviour {
 			}	
 			else if(Application.loadedLevelName.Equals("heavyBikeEnvoirment")){
 					tallguyControls.startGame=true;
-					camFollow.follow=true;
+					MotorCamera.followPlayer=true;
 				}
 			else if(Application.loadedLevelName.Equals("heavybikeGame")){
 					endlessTallguyControl.startGame=true;
-					camFollow.follow=true;
+					MotorCamera.followPlayer=true;
 					}
 		
 		stop=true;

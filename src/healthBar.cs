@@ -38,7 +38,7 @@ public class healthBar : MonoBehaviour {
 		if(target.name.Equals("opponentTallguys"))
 			counter=target.transform.GetComponent<endlessAttack>().count;
 		else if(target.name.Equals("opponentFatguy"))
-			counter=target.transform.GetComponent<attackedByOthers>().count;
+			counter=target.transform.GetComponent<endlessAttack>().count;
 		else if(Application.loadedLevelName.Equals("sceneNewEnv"))
 			counter=target.transform.GetComponent<attackedScript>().count;
 		else if(Application.loadedLevelName.Equals("heavyBikeEnvoirment"))

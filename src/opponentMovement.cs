@@ -242,7 +242,7 @@ public class opponentMovement : MonoBehaviour {
 		{
 			if(!oppocrashed)
 			{
-				oppocrashed = leftBike[1].transform.root.GetChild(1).GetComponent<controls>().bikeCrashed;
+				oppocrashed = leftBike[1].transform.root.GetChild(1).GetComponent<Opponentendless>().bikeCrashed;
 			}
 		}
 		else if(leftBike[1].name == "opponentTallguys" && !oppocrashed)
@@ -291,7 +291,7 @@ public class opponentMovement : MonoBehaviour {
 		{
 			if(!rightoppocrashed)
 			{
-				rightoppocrashed = rightBike[1].root.GetChild(1).GetComponent<controls>().bikeCrashed;
+				rightoppocrashed = rightBike[1].root.GetChild(1).GetComponent<Opponentendless>().bikeCrashed;
 			}
 		}
 		else if(rightBike[1].name == "opponentTallguys" && !rightoppocrashed)

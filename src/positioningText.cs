@@ -3,10 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Shows this rider's place by counting the listed bikes ahead of it on z.
 /// </summary>
-public class positioningText : MonoBehaviour {
+public class positioningText : Common {
 
 	public TextMesh positionNo;
-	private int position;
 	
 	public Transform bike1;
 	public Transform bike2;

@@ -6,11 +6,10 @@
  */
 using UnityEngine;
 
-public class positionss : MonoBehaviour {
+public class positionss : Common {
 
 	public TextMesh positionNo;				//Object to display position on screen
 
-	private int position;					//Position of player int
 	
 	public Transform bike1,bike2,bike3,bike4,playerBike,itself;		//All bikes on race track and itself
 	

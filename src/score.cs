@@ -98,7 +98,7 @@ public class score : MonoBehaviour {
 	void crashed1()
 	{
 		if(oppo.name.Equals("opponent"))				// Story Mode Opponent
-			oppoCrashed = oppo.GetComponent<controls>().crashed;
+			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
 		else  if(oppo.name.Equals("opponentTallguys"))	// Endless Mode Opponent
 			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
 	}

@@ -92,7 +92,7 @@ public class scoreOnAttack : MonoBehaviour {
 	void crashed1()
 	{
 		if(oppo.name.Equals("opponent"))						// check is the opponent to be carashed is of Story Mode
-			oppoCrashed = oppo.GetComponent<controls>().crashed;
+			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
 		else  if(oppo.name.Equals("opponentTallguys"))			// check is the opponent to be carashed is of Endless Mode
 			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
 	}

@@ -247,7 +247,7 @@ void staminaTexture(){
 			 if(!isAttacking && startGame && !crash && !isdead && !lapCompletebool && !unstability && !isStunting && !(transform.GetComponent<knockoutMovement>().playingAnim)){
 			player.animation.Play(race.name, PlayMode.StopAll);
 			 raceSound.SetActive(true);
-			   camFollow.reverse = false;
+			   MotorCamera.reverse = false;
 			    }
 /////////////////////
 if(distance < 0 && !lapcompleted && startGame){
@@ -263,7 +263,7 @@ if(transform.GetComponent<Common>().position < totalOpp){
 		audio.PlayOneShot(brakeSound);
 		playOnce = false;
 		}
-	camFollow.reverse = true;
+	MotorCamera.reverse = true;
 					// Within these height bands the rider's x scale is flipped to turn the model
 					// for the finishing stunt; scale magnitude is at least 1.5, so the sign alone
 					// picks the facing.
@@ -541,7 +541,7 @@ print("lapclear voice");
 			playOnce = false;
 		}
 	lapCompletebool = true;
-	camFollow.reverse = true;
+	MotorCamera.reverse = true;
 					if(transform.position.y > -5.495418f && transform.position.y < 14.03454f){
 					   if(transform.localScale.x <= -1.5f){
 					     Vector3 temp = transform.localScale;
@@ -679,8 +679,8 @@ void OnCollisionEnter(Collision col){
 	
 	ragdoll.position = new Vector3(ragdoll.position.x,ragdoll.position.y+1,player.position.z);
 	
-			GameObject.Find("Main Camera").GetComponent<camFollow>().target = ragdoll_rigid;
-			GameObject.Find("Main Camera").GetComponent<camFollow>().player = ragdoll_rigid;
+			GameObject.Find("Main Camera").GetComponent<MotorCamera>().target = ragdoll_rigid;
+			GameObject.Find("Main Camera").GetComponent<MotorCamera>().player = ragdoll_rigid;
 	ragdoll_rigid.rigidbody.velocity = new Vector3(0,0,80);
 	gameObject.rigidbody.velocity = Vector3.zero;
 	gameObject.rigidbody.angularVelocity = Vector3.zero;

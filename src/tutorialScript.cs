@@ -290,11 +290,11 @@ public class tutorialScript : MonoBehaviour {
 		{
 			GUI.DrawTexture(new Rect(Screen.width*0.5f-Screen.width*0.15f,Screen.height*0.3f, Screen.width*0.3f, Screen.width*0.3f*29/278), powerPickup);
 			GUI.DrawTexture(new Rect(Screen.width*0.5f-Screen.width*0.07f,Screen.height*0.37f, Screen.width*0.15f, Screen.width*0.15f*36/142), timer);
-			staminaBarCollision.position = true;
+			tutorialPowerScript.position = true;
 		}
 		else if(script.tilt == 13)
 		{
-			staminaBarCollision.position = true;
+			tutorialPowerScript.position = true;
 			demoMode = "play";
 		}
 		else if(script.tilt == 6)
