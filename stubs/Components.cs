@@ -107,7 +107,7 @@ namespace UnityEngine
 		public int layer;
 		public float speed = 1;
 		public WrapMode wrapMode;
-		internal float startTime = -1;
+		internal double startTime = -1;
 		internal bool Playing => startTime >= 0 && (wrapMode == WrapMode.Loop || (Engine.time - startTime) * speed < clip.length);
 	}
 

@@ -17,8 +17,8 @@ namespace UnityEngine
 		/// <summary>The frame's scaled 0.02 s; inside FixedUpdate the fixed step, as in Unity.</summary>
 		public static float deltaTime => Engine.inFixedUpdate ? fixedDeltaTime : Engine.frameDelta;
 		public static float smoothDeltaTime => Engine.frameDelta;
-		public static float realtimeSinceStartup => Engine.realTime;
-		public static float timeSinceLevelLoad => Engine.time - Engine.levelLoadTime;
+		public static float realtimeSinceStartup => (float)Engine.realTime;
+		public static float timeSinceLevelLoad => (float)(Engine.time - Engine.levelLoadTime);
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -91,7 +91,8 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal System.Collections.IEnumerator routine;
-		internal float resumeAt;
+		internal double resumeAt;
+		internal int steppedIn;
 	}
 
 	/// <summary>Kept in the text file PlayerPrefs.txt in the working directory (or the path in the

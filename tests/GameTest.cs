@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from a fresh engine and its own PlayerPrefs file.</summary>
+/// <summary>Each test starts from a fresh engine and its own PlayerPrefs file, and plays the
+/// host's scenes as a player would.</summary>
 public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> output = new List<string>();
@@ -16,13 +18,25 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
 		Engine.Output = output.Add;
+		Engine.IsEditor = false;
 		Engine.Reset(typeof(bikeSelection).Assembly);
 	}
+
+	/// <summary>Writes the PlayerPrefs file the program starts with.</summary>
+	protected void Prefs(params (string key, object value)[] values) =>
+		File.WriteAllLines(prefs, values.Select(v => v.key + "\t" + (v.value is int ? "int" : "string") + "\t" + v.value));
 
 	protected static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
 	}
+	protected static void Touch(float x, float y) { Engine.Touch(x, y); Engine.Frame(); }
+	protected static void Click(float x, float y) { Engine.Click(x, y); Engine.Frame(); }
+
+	protected static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
+	protected static IEnumerable<string> Screen => Scenes.Screen();
+	protected static bool Shows(string line) => Scenes.Screen().Any(s => s.StartsWith(line));
+	protected IEnumerable<string> Exceptions => output.Where(s => s.StartsWith("exception"));
 
 	public void Dispose()
 	{
