@@ -131,7 +131,7 @@ public class bikeSelection : MonoBehaviour {
 		// Height keeps the hand texture's 210:336 aspect ratio.
 		handRect = new Rect (positionHand.x, positionHand.y, Screen.width * 0.06f, Screen.width * 0.06f * 336 / 210);
 		playBtnClicked = false;
-		endlessBtnClicked = true;
+		endlessBtnClicked = false;
 		cash = PlayerPrefs.GetInt ("cash");
 		GameMode = false;
 		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
@@ -213,8 +213,8 @@ public class bikeSelection : MonoBehaviour {
 				string bikeMesh =bike1.transform.FindChild("bike_body").transform.renderer.material.mainTexture.name;
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				// Only the first flag that is set counts. endlessBtnClicked is set to true in
-				// Start, so time mode is recorded only when knockutBtnClicked is false.
+				// Only the first flag that is set counts; each is set by a touch on its mode
+				// button.
 				if(knockutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}

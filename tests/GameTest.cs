@@ -26,6 +26,9 @@ public abstract class GameTest : IDisposable
 	protected void Prefs(params (string key, object value)[] values) =>
 		File.WriteAllLines(prefs, values.Select(v => v.key + "\t" + (v.value is int ? "int" : "string") + "\t" + v.value));
 
+	/// <summary>The PlayerPrefs file as saved.</summary>
+	protected string[] Saved => File.Exists(prefs) ? File.ReadAllLines(prefs) : new string[0];
+
 	protected static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
