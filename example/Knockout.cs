@@ -35,18 +35,19 @@ public static partial class Scenes
 	{
 		for (int i = 1; i <= 2; i++)
 		{
-			GameObject car = O("Car" + i, at: V(i == 1 ? 4.8f : 0.9f, y, z + 400 + 800 * (i - 1)), rot: V(0, 270, 0), tag: "hurdle");
+			GameObject car = O("Car" + i, at: V(i == 1 ? 4.8f : 0.9f, y, z + 1200 + 800 * (i - 1)), rot: V(0, 270, 0), tag: "hurdle");
 			car.Box(Vector3.zero, V(4, 1.5f, 1.8f));
 			car.Add<carmove>();
 		}
-		O("barrier1", at: V(0.9f, 0.5f, z + 600), tag: "hurdle").Box(Vector3.zero, V(1, 1, 1));
+		O("barrier1", at: V(0.9f, y - 0.25f, z + 1600), tag: "hurdle").Box(Vector3.zero, V(1, 1, 1));
 	}
 
 	static void FatKnockout()
 	{
 		int level = PlayerPrefs.GetInt("KnockOutLevel");
-		// The rivals move 36 frames after the rider (0.7 s, scheduled a frame after the start).
-		float zr = -1012.214f - (level == 5 ? 0 : 36 * 0.02f * Speed(bikeSelection.bikeCount));
+		// The rivals move 36 frames after the rider (0.7 s, scheduled a frame after the start); half
+		// a frame's travel more keeps the rider just behind the rivals it rides level with.
+		float zr = -1012.214f - (level == 5 ? 0 : 36.5f * 0.02f * Speed(bikeSelection.bikeCount));
 		Transform popup = Popup();
 		O("graphics").Add<styleGui>().gameObject.Sound();
 		O("countdown").Add<handleArrow>().gameObject.Sound();
@@ -151,8 +152,9 @@ public static partial class Scenes
 	{
 		int level = PlayerPrefs.GetInt("KnockOutLevel");
 		const float y = 1.715639f;
-		// The rivals move 51 frames after the rider (1 s, scheduled a frame after the start).
-		float zp = -1008.774f - 51 * 0.02f * Speed(bikeSelection.bikeCount);
+		// The rivals move 51 frames after the rider (1 s, scheduled a frame after the start); the
+		// rider keeps half a frame's travel behind.
+		float zp = -1008.774f - 51.5f * 0.02f * Speed(bikeSelection.bikeCount);
 		Transform popup = Popup();
 		O("graphics").Add<graphicsStyle>().gameObject.Sound();
 		O("countdown").Add<handleArrow>().gameObject.Sound();

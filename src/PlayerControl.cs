@@ -755,7 +755,6 @@ public class PlayerControl : MonoBehaviour
 			{
 				if(Application.isEditor)
 				{
-					isAttacking = true;
 					leftPunchbool = true;
 				}
 			}

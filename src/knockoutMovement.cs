@@ -274,7 +274,7 @@ public class knockoutMovement : MonoBehaviour {
 	
 		// The crash flag comes from the script on the second child of the bike's root. Once true
 		// it stays latched, and only the completed swap below clears it.
-		if(!oppocrashed){
+		if(!oppocrashed&&leftBike.Length>0){
 				if(Application.loadedLevelName.Equals("sceneNewEnv")){
 					oppocrashed=leftBike[0].transform.root.GetChild(1).GetComponent<opponentControls>().bikeCrashed;
 
@@ -282,7 +282,7 @@ public class knockoutMovement : MonoBehaviour {
 						
 						// A swap happens only when the crashed bike is ahead of the waiting one in
 						// z; for example, z 20 against z 5 gives 15, which is greater than 0.
-						if(leftBike[0].position.z-leftBike[1].position.z>0){
+						if(leftBike.Length>1&&leftBike[0].position.z-leftBike[1].position.z>0){
 							swap=true;
 						}
 						else{
@@ -296,7 +296,7 @@ public class knockoutMovement : MonoBehaviour {
 
 				if(oppocrashed==true){				
 					
-					if(leftBike[0].position.z-leftBike[1].position.z>0){
+					if(leftBike.Length>1&&leftBike[0].position.z-leftBike[1].position.z>0){
 						swap=true;
 					}
 					else{
@@ -350,14 +350,14 @@ public class knockoutMovement : MonoBehaviour {
 				}
 
 
-		if(!rightoppocrashed){
+		if(!rightoppocrashed&&rightBike.Length>0){
 			if(Application.loadedLevelName.Equals("sceneNewEnv")){
 				rightoppocrashed=rightBike[0].transform.root.GetChild(1).GetComponent<opponentControls>().bikeCrashed;
 				if(rightoppocrashed==true){
 					
 					// Unlike the left side, rightswap is not set to false when the crashed bike is
 					// behind.
-					if(rightBike[0].position.z-rightBike[1].position.z>0){
+					if(rightBike.Length>1&&rightBike[0].position.z-rightBike[1].position.z>0){
 						rightswap=true;
 					}
 				}
@@ -366,7 +366,7 @@ public class knockoutMovement : MonoBehaviour {
 				rightoppocrashed=rightBike[0].transform.root.GetChild(1).GetComponent<opponentControl>().bikeCrashed;
 				if(rightoppocrashed==true){
 					
-					if(rightBike[0].position.z-rightBike[1].position.z>0){
+					if(rightBike.Length>1&&rightBike[0].position.z-rightBike[1].position.z>0){
 						rightswap=true;
 					}
 				}

@@ -33,6 +33,12 @@ public abstract class GameTest : IDisposable
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
 	}
+	/// <summary>Plays frames until the condition holds, at most max of them.</summary>
+	protected static void Until(Func<bool> condition, int max = 6000)
+	{
+		for (int i = 0; i < max && !condition(); i++) Engine.Frame();
+		Assert.True(condition(), "not reached in " + max + " frames");
+	}
 	protected static void Touch(float x, float y) { Engine.Touch(x, y); Engine.Frame(); }
 	protected static void Click(float x, float y) { Engine.Click(x, y); Engine.Frame(); }
 
