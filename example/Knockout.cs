@@ -205,7 +205,9 @@ public static partial class Scenes
 		MotorCameraOn(cam, player.transform);
 
 		var bodies = new Transform[5];
-		Vector3[] starts = { V(2.530927f, y, -997.7325f), V(-1.988218f, y, -1008.774f), V(7.498379f, y, -1008.774f), V(-1.988218f, y, -1018.919f), V(7.498379f, y, -1018.919f) };
+		// The waiting rivals ride 21 behind, as in the fat-guy race: a knocked-down rival drops 15
+		// back before knockoutMovement compares it with the one behind it.
+		Vector3[] starts = { V(2.530927f, y, -997.7325f), V(-1.988218f, y, -1008.774f), V(7.498379f, y, -1008.774f), V(-1.988218f, y, -1029.683f), V(7.498379f, y, -1029.683f) };
 		for (int n = 1; n <= 5; n++)
 		{
 			bool racing = n <= 6 - level;

@@ -19,7 +19,7 @@ public static partial class Scenes
 		["heavybikeGame"] = HeavyEndless,
 	};
 
-	/// <summary>Starts the program afresh on the first scene.</summary>
+	/// <summary>Starts the program on the first scene.</summary>
 	public static void Start(string first)
 	{
 		Engine.Scenes = builders.Keys.ToArray();
@@ -29,7 +29,6 @@ public static partial class Scenes
 			build();
 			Finish();
 		};
-		Engine.Reset(typeof(bikeSelection).Assembly);
 		Engine.Load(first);
 	}
 

@@ -453,14 +453,14 @@ if(transform.GetComponent<Common>().position < totalOpp){
  hitOnce = true;
 				isAttacking = false;
 				punchOnce = true;
-				scoreOnAttack.opponentCrashedonce = true;
+				global::score.opponentCrashedonce = true;
 				playAnimationOnce = true;
  }
  void attackOn(){
  scoreOnce = true;
  hitOnce = true;
 				isAttacking = false;
-				scoreOnAttack.opponentCrashedonce = true;
+				global::score.opponentCrashedonce = true;
 				attackOnce = true;
 				playAnimationOnce = true;
 				

@@ -12,8 +12,7 @@ public class FatKnockoutTests : GameTest
 	/// <summary>The race at a level, played through the countdown (the start is at frame 195).</summary>
 	void Race(int level, int cash = 1500, int frames = 200)
 	{
-		Prefs(("show", 1), ("KnockOutLevel", level), ("bikerMesh", "bikerTex1"), ("bikeMesh", "bikeTex1"), ("cash", cash));
-		Scenes.Start("sceneNewEnv");
+		Start("sceneNewEnv", ("show", 1), ("KnockOutLevel", level), ("bikerMesh", "bikerTex1"), ("bikeMesh", "bikeTex1"), ("cash", cash));
 		rider = Find(Rider);
 		control = rider.GetComponent<PlayerControl>();
 		Frames(frames);

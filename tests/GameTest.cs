@@ -22,6 +22,19 @@ public abstract class GameTest : IDisposable
 		Engine.Reset(typeof(bikeSelection).Assembly);
 	}
 
+	/// <summary>The bike chosen in the shop before the scene starts.</summary>
+	protected int Bike = 1;
+
+	/// <summary>Starts the program afresh on a scene, with this PlayerPrefs file.</summary>
+	protected void Start(string scene, params (string key, object value)[] prefs)
+	{
+		Engine.Reset(typeof(bikeSelection).Assembly);
+		output.Clear();
+		Prefs(prefs);
+		bikeSelection.bikeCount = Bike;
+		Scenes.Start(scene);
+	}
+
 	/// <summary>Writes the PlayerPrefs file the program starts with.</summary>
 	protected void Prefs(params (string key, object value)[] values) =>
 		File.WriteAllLines(prefs, values.Select(v => v.key + "\t" + (v.value is int ? "int" : "string") + "\t" + v.value));

@@ -14,10 +14,7 @@ public class HostTests : GameTest
 		};
 		foreach (var (bike, button, scene) in routes)
 		{
-			Engine.Reset(typeof(bikeSelection).Assembly);
-			output.Clear();
-			Prefs(("show", 1));
-			Scenes.Start("bikeSelectLevel 2");
+			Start("bikeSelectLevel 2", ("show", 1));
 			if (bike == 2) Touch(1152, 352);
 			Touch(1158.4f, 675.5f);
 			Touch(button, 359.7f);
@@ -31,8 +28,7 @@ public class HostTests : GameTest
 	[Fact]
 	public void BackLoadsTheMenuWhereTheBikeRidesOn()
 	{
-		Prefs(("show", 1));
-		Scenes.Start("bikeSelectLevel 2");
+		Start("bikeSelectLevel 2", ("show", 1));
 		Touch(108.8f, 675.5f);
 		Frames(1);
 		Assert.Equal("level: mainMenu3", output.Last(s => s.StartsWith("level")));

@@ -16,8 +16,7 @@ public class ShopTests : GameTest
 
 	void Shop(params (string, object)[] prefs)
 	{
-		Prefs(prefs);
-		Scenes.Start("bikeSelectLevel 2");
+		Start("bikeSelectLevel 2", prefs);
 		Frames(1);
 	}
 
@@ -82,8 +81,6 @@ public class ShopTests : GameTest
 			(Left, "endlessMode", "levels", 1), (Endless, "endlessMode", "levels", 0), (Middle, "sceneNewEnv", "KnockOutLevel", 1),
 		})
 		{
-			Engine.Reset(typeof(bikeSelection).Assembly);
-			output.Clear();
 			Shop(("show", 1), ("levels", 7), ("KnockOutLevel", 7), ("score", 300));
 			Press(PlayX, BarY);
 			Assert.True(Shows("texture transparent 0 0 1280 720"));
@@ -158,8 +155,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void BackFromTheTutorialGameOpensTheOverlayWithOnlyBackThenWritesShowOne()
 	{
-		Prefs(("show", 2));
-		Scenes.Start("bikeSelectLevel 2");
+		Start("bikeSelectLevel 2", ("show", 2));
 		bikeSelection.backToMode = true;
 		Frames(1);
 		Assert.True(Shows("button endless 857.6 216 320 287.42 disabled"));
@@ -206,8 +202,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void MenuTrackIsRelaidEachTimeTheMenuBikeLeavesAFinishLine()
 	{
-		Prefs(("show", 1));
-		Scenes.Start("mainMenu3");
+		Start("mainMenu3", ("show", 1));
 		Frames(390);
 		Assert.Single(Engine.Objects, o => o.name.StartsWith("menuTrack") && o.name.EndsWith("(Clone)"));
 		Frames(10);
