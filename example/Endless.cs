@@ -127,7 +127,7 @@ public static partial class Scenes
 		Pickup("boost pickup", V(-0.38569f, 1.3f, -800), rider.transform, V(1.2f, 3, 1.2f), puncher);
 		Pickup("life pickup", V(-0.38569f, 1.3f, -500), rider.transform, V(1.2f, 3, 1.2f), puncher);
 		PowerPickup(V(2.718f, 1.3f, -750), rider.transform, popup);
-		float[] cars = { -450, -150, 250, 700, 1500, 2600, 3500, 4500 };
+		float[] cars = { 1500, 2600, 3500, 4500 };
 		for (int i = 0; i < cars.Length; i++) Car("car" + (i + 1), V(i % 2 == 0 ? 1.5f : 4, 0.75f, cars[i]), V(4, 1.5f, 1.8f));
 	}
 

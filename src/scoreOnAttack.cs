@@ -91,7 +91,7 @@ public class scoreOnAttack : MonoBehaviour {
 	/// </summary>
 	void crashed1()
 	{
-		if(oppo.name.Equals("opponent"))						// check is the opponent to be carashed is of Story Mode
+		if(oppo.name.Equals("opponentFatguy"))					// check is the opponent to be crashed a fat-guy rival
 			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
 		else  if(oppo.name.Equals("opponentTallguys"))			// check is the opponent to be carashed is of Endless Mode
 			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
