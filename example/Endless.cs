@@ -106,8 +106,8 @@ public static partial class Scenes
 			{
 				float x = side == 0 ? -1.2f : 6.9f;
 				GameObject bike = O((side == 0 ? "opponentFatguy L" : "heavybike R") + slot, at: V(x, 0, slots[slot]), rot: V(0, side == 0 ? 0 : 90, 0));
-				bikes[side, slot] = Rival(bike, side == 0 ? "opponentFatguy" : "opponentTallguys", V(x, 0, slots[slot]), side == 0 ? 1.5f : -1.5f,
-					rider.transform, left, right, "rivalBar " + (side == 0 ? "L" : "R") + slot);
+				bikes[side, slot] = Rival(bike, side == 0 ? "opponentFatguy" : "opponentTallguys", true, V(0, 0.375f, 0), V(0.25f, 0.75f, 1),
+					V(side == 0 ? 1.5f : -1.5f, 1, 0), V(2.4f, 1, 1.5f), V(0, 3, 0), rider.transform, left, right, "rivalBar " + (side == 0 ? "L" : "R") + slot);
 				if (side == 0) bike.Add<fatguytranslate>(t => { t.itself = bike.transform; t.childplayer = bikes[0, slot]; t.player = rider.transform; });
 				else bike.Add<endlessTranslate>(t => { t.itself = bike.transform; t.childplayer = bikes[1, slot]; t.player = rider.transform; });
 			}
@@ -145,20 +145,25 @@ public static partial class Scenes
 		power.Add<tutorialPowerScript>(p => { p.player = rider; p.scorePopup = popup; });
 	}
 
-	/// <summary>A rival's parts under its root: [0] shadow, [1] the rider, [2] its health bar in 3D,
-	/// [3] its attack limb, reaching toward the road by reach on x. Returns the rider.</summary>
-	static Transform Rival(GameObject bike, string rider, Vector3 at, float reach, Transform player, Transform left, Transform right, string bar)
+	/// <summary>A rival's parts under its root: [0] shadow, [1] the rider (scale 2), its health bar in
+	/// 3D and its attack limb. The fat-guy scene lays them out along world axes (aligned), the heavy
+	/// one along the root's own turned axes; sizes and places are in those axes. Returns the rider.</summary>
+	static Transform Rival(GameObject bike, string rider, bool aligned, Vector3 bodyCenter, Vector3 bodySize, Vector3 limbAt, Vector3 limbSize,
+		Vector3 quadAt, Transform player, Transform left, Transform right, string bar)
 	{
+		GameObject Part(string name, Vector3 at, Vector3? scale = null, string tag = null) => aligned
+			? Under(O(name, at: bike.transform.position + at, scale: scale, tag: tag), bike.transform)
+			: O(name, bike.transform, at, scale: scale, tag: tag);
 		GameObject shadow = O("shadow", bike.transform, active: false);
-		GameObject body = Under(O(rider, at: at, scale: S(2), tag: "Opponent"), bike.transform);
+		GameObject body = Part(rider, Vector3.zero, S(2), "Opponent");
 		body.Add<Rigidbody>();
-		body.Box(V(0, 0.375f, 0), V(0.25f, 0.75f, 1));
+		body.Box(bodyCenter, bodySize);
 		body.Sound();
 		Animation anim = body.Add<Animation>();
-		GameObject quad = Under(O("healthQuad", at: at + V(0, 3, 0)), bike.transform);
+		GameObject quad = Part("healthQuad", quadAt);
 		quad.Skin("new13");
-		GameObject limb = Under(O("attackZone", at: at + V(reach, 1, 0), tag: "attack"), bike.transform);
-		limb.Box(Vector3.zero, V(2.4f, 1, 1.5f)).enabled = false;
+		GameObject limb = Part("attackZone", limbAt, tag: "attack");
+		limb.Box(Vector3.zero, limbSize).enabled = false;
 		Opponentendless o = body.Add<Opponentendless>(c => { c.player = player; c.opponent = body.transform; });
 		limb.Add<Limb>(l => { l.anim = anim; l.clips = new[] { o.attack.name, o.punch.name }; });
 		body.Add<endlessAttack>(a => { a.itself = body.transform; a.shadow = shadow.transform; a.healthBar = quad.transform; a.leftTarget = left; a.rightTarget = right; });
@@ -228,8 +233,9 @@ public static partial class Scenes
 			{
 				float x = side == 0 ? -2 : 7.44f;
 				GameObject bike = O("heavybike" + (side == 0 ? "L" : "R") + slot, at: V(x, 0, slots[slot]), rot: V(270, 90, 0));
-				Transform body = bikes[side, slot] = Rival(bike, "opponentTallguys", V(x, 0, slots[slot]), side == 0 ? 1.55f : -1.55f,
-					player.transform, left, right, "oppHealth" + (side == 0 ? "L" : "R") + slot);
+				// In the root's axes: local +y is world -x, local +z is up.
+				Transform body = bikes[side, slot] = Rival(bike, "opponentTallguys", false, V(0, 0, 0.4f), V(1, 0.5f, 0.8f),
+					V(0, side == 0 ? -1.55f : 1.55f, 0.8f), V(2, 2.1f, 1), V(0, 0, 3), player.transform, left, right, "oppHealth" + (side == 0 ? "L" : "R") + slot);
 				bike.Add<endlessTranslate>(t => { t.itself = bike.transform; t.childplayer = body; t.player = player.transform; });
 			}
 		player.Add<opponentMovement>(m =>
@@ -243,7 +249,7 @@ public static partial class Scenes
 		Thug("gangster1", V(5.3f, 0, -680), 0, popup, thugRagdoll, active: false);
 		Thug("gangsterLeft", V(0, 0, 1000), 90, popup, thugRagdoll);
 		Thug("gangsterRight", V(5.6f, 0, 1500), 270, popup, thugRagdoll);
-		Thug("walkingStraight1", V(2.72f, 0, 1200), 0, popup, thugRagdoll);
+		Thug("walkingStraight1", V(2.72f, 0, -300), 0, popup, thugRagdoll);
 		Transform gangster1 = Engine.Objects.First(o => o.name == "gangster1").transform;
 		Pickup("stunt pickup", V(6.174322f, 1.3f, -350), player.transform, S(1.5f), gangster1);
 		Pickup("boost pickup", V(2.718078f, 1.3f, -170), player.transform, S(1.5f), gangster1);

@@ -575,7 +575,7 @@ void punchOn() {
 		isAttacking = false;
 		
 		punchOnce = true;
-		scoreOnAttack.opponentCrashedonce = true;
+		global::score.opponentCrashedonce = true;
 		playAnimationOnce= true;
 		
 		if (showTutorial == 0) {
@@ -590,7 +590,7 @@ void attackOn() {
 		scoreOnce =true;
 		hitOnce = true;
 		isAttacking = false;
-		scoreOnAttack.opponentCrashedonce = true;
+		global::score.opponentCrashedonce = true;
 		attackOnce = true;
 		playAnimationOnce = true;
 		
@@ -674,7 +674,6 @@ void OnGUI() {
 			tutorialScript.demoMode = "play";}
 				if(Application.isEditor){
 						leftAttackbool = true;
-						isAttacking = true;
 				}
 
             }

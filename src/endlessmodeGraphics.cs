@@ -272,6 +272,13 @@ public class endlessmodeGraphics: MonoBehaviour
 					if (Application.loadedLevelName.Equals ("heavybikeGame")) {
 						
 						endlessTallguyControl.emptyStamina=false;
+						if (endlessTallguyControl.score >= 1000 && endlessTallguyControl.staminaBarCounter == 0) {
+							UnityEngine.Time.timeScale = 1;
+							endlessTallguyControl.staminaBarCounter = (int)INITIAL_HEALTH;
+							MAX_HEALTH = (int)INITIAL_HEALTH;
+							endlessTallguyControl.score -= 1000;
+							staminaBar = (Texture2D)Resources.Load ("staminabr-Green_BG");
+						}
 						
 					}
 					

@@ -116,7 +116,7 @@ public class trackEndless : MonoBehaviour {
 		
 		if(levelName) {
 			playercrashed = player.GetComponent<endlessTallguyControl>().crash;
-			death = endlessmodeControl.isdead;
+			death = endlessTallguyControl.isdead;
 		}
 		else if (!levelName) {
 			playercrashed = player.GetComponent<endlessmodeControl>().crash;
