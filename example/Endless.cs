@@ -212,7 +212,6 @@ public static partial class Scenes
 			c.nitroLeft = nitroLeft.transform; c.nitroRight = nitroRight.transform; c.leftTarget = left; c.rightTarget = right;
 			c.ragdollprefab = Ragdoll("riderRagdoll", "biker-v3").transform;
 		});
-		root.Add<translate>(t => { t.player = root.transform; t.childplayer = player.transform; t.wheelFL = front; t.wheelRL = rear; });
 		player.Add<limitation>(l => l.player = player.transform);
 		trackEndless track = player.Add<trackEndless>(t => { t.player = player.transform; t.scorePopup = popup; t.TimeFinishLine = Marker(V(1, 10, 20)); });
 		Road(track, p0 - 9);
@@ -243,6 +242,8 @@ public static partial class Scenes
 			m.player = player.transform; m.leftTarget = left; m.rightTarget = right; m.firstleftTarget = firstLeft; m.firstrightTarget = firstRight; m.playerTarget = pace;
 			for (int slot = 0; slot < 3; slot++) { m.leftBike[slot] = bikes[0, slot]; m.rightBike[slot] = bikes[1, slot]; }
 		});
+		// The bike moves after the rivals have looked for it this frame.
+		root.Add<translate>(t => { t.player = root.transform; t.childplayer = player.transform; t.wheelFL = front; t.wheelRL = rear; });
 		Bar("playerHealth", V(0.5f, 0.92f, 0)).Add<playerHealthBar>(h => h.target = player.transform);
 
 		GameObject thugRagdoll = Ragdoll("thugRagdoll", "biker_fat-01", "biker_fat-022");

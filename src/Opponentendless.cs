@@ -320,7 +320,8 @@ public class Opponentendless : MonoBehaviour {
 	}
 	/// <summary>
 	/// Called by Invoke one second after a kick. It re-arms the sound and kick, and in tutorial
-	/// mode it clears the attack request and raises lifebar so it does not fire again.
+	/// mode it clears the attack request so it does not fire again, raises lifebar and re-arms
+	/// changeOnce for the life-pickup step's pause.
 	/// </summary>
 	void attackOn(){// Delegate Function
 
@@ -331,6 +332,7 @@ public class Opponentendless : MonoBehaviour {
 		if(showTutorial==0){
 			tutorialScript.oppoAttack=false;
 			tutorialScript.lifebar=true;
+			tutorialScript.changeOnce=true;
 		}
 	}
 	/// <summary>

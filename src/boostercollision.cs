@@ -199,6 +199,7 @@ public class boostercollision : MonoBehaviour
                     // The tutorial life pickup uses tilt 35 instead of the 7 used by stunt and
                     // boost.
                     player.root.GetComponent<translate>().tilt = 35;
+                    tutorialScript.changeOnce = true;
                     transform.gameObject.SetActive(false);
                 }
             }

@@ -183,7 +183,7 @@ public class gangsterControl : MonoBehaviour {
 			}
 			else if (showTutorial == 0)
 			{
-				if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode == "Play")
+				if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode == "play")
 				{
 					if(translate)
 						itself.Translate(Vector3.forward * 30f * Time.fixedDeltaTime);

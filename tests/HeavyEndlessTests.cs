@@ -164,8 +164,9 @@ public class HeavyEndlessTests : GameTest
 		Frames(1);
 		Assert.InRange(track.timer, 60, 70);
 		Assert.Contains("CheckPoint 1 Cleared!", Popups);
-		SteerTo(0.2f);
-		Until(() => endlessTallguyControl.isdead, 1500);
+		Until(() => Z > 970, 1500);
+		Engine.Tilt(-1);
+		Until(() => endlessTallguyControl.isdead, 300);
 		float timer = track.timer;
 		Frames(100);
 		Assert.Equal(timer, track.timer);
