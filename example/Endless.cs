@@ -42,6 +42,24 @@ public static partial class Scenes
 		});
 	}
 
+	/// <summary>The targets opponentMovement steers the rivals by: each side's target level with the
+	/// rider, the first targets 160 ahead, and the pace target (a trigger) 163.1459 ahead.</summary>
+	static Transform[] PaceTargets(float leftX, float rightX, float z, Transform rider, Vector3 paceSize)
+	{
+		Transform[] t = { Target("leftTarget", V(leftX, 0, z), rider), Target("rightTarget", V(rightX, 0, z), rider),
+			Target("firstleftTarget", V(leftX, 0, z + 160), rider), Target("firstrightTarget", V(rightX, 0, z + 160), rider),
+			Target("playerTarget", V(leftX, 0, z + 163.1459f), rider) };
+		t[4].gameObject.Box(Vector3.zero, paceSize, trigger: true);
+		return t;
+	}
+
+	/// <summary>opponentMovement on the rider, with the targets and the rivals' riders by side and slot.</summary>
+	static void Movement(GameObject rider, Transform[] t, Transform[,] bikes) => rider.Add<opponentMovement>(m =>
+	{
+		m.player = rider.transform; m.leftTarget = t[0]; m.rightTarget = t[1]; m.firstleftTarget = t[2]; m.firstrightTarget = t[3]; m.playerTarget = t[4];
+		for (int slot = 0; slot < 3; slot++) { m.leftBike[slot] = bikes[0, slot]; m.rightBike[slot] = bikes[1, slot]; }
+	});
+
 	static GameObject Marker(Vector3 size)
 	{
 		GameObject marker = Prefab(O("TimeFinishLine"));
@@ -68,10 +86,8 @@ public static partial class Scenes
 		O("graphics").Add<endlessmodeGraphics>(g => g.player = rider.transform).gameObject.Sound();
 		GameObject cam = O("Main Camera", at: V(2.718f, 3, zr - 8), rot: V(10, 0, 0), tag: "MainCamera");
 		cam.Add<Camera>();
-		Transform left = Target("leftTarget", V(-1.2f, 0, zr), rider.transform), right = Target("rightTarget", V(6.9f, 0, zr), rider.transform);
-		Transform firstLeft = Target("firstleftTarget", V(-1.2f, 0, zr + 160), rider.transform), firstRight = Target("firstrightTarget", V(6.9f, 0, zr + 160), rider.transform);
-		Transform pace = Target("playerTarget", V(-1.2f, 0, zr + 163.1459f), rider.transform);
-		pace.gameObject.Box(Vector3.zero, V(16, 4, 2), trigger: true);
+		Transform[] targets = PaceTargets(-1.2f, 6.9f, zr, rider.transform, V(16, 4, 2));
+		Transform left = targets[0], right = targets[1];
 
 		rider.Add<Rigidbody>();
 		rider.Box(V(0.02f, 0.6f, 0), V(0.45f, 1.2f, 2));
@@ -111,11 +127,7 @@ public static partial class Scenes
 				if (side == 0) bike.Add<fatguytranslate>(t => { t.itself = bike.transform; t.childplayer = bikes[0, slot]; t.player = rider.transform; });
 				else bike.Add<endlessTranslate>(t => { t.itself = bike.transform; t.childplayer = bikes[1, slot]; t.player = rider.transform; });
 			}
-		rider.Add<opponentMovement>(m =>
-		{
-			m.player = rider.transform; m.leftTarget = left; m.rightTarget = right; m.firstleftTarget = firstLeft; m.firstrightTarget = firstRight; m.playerTarget = pace;
-			for (int slot = 0; slot < 3; slot++) { m.leftBike[slot] = bikes[0, slot]; m.rightBike[slot] = bikes[1, slot]; }
-		});
+		Movement(rider, targets, bikes);
 		Bar("playerBar", V(0.5f, 0.92f, 0)).Add<playerHealthBar>(h => h.target = rider.transform);
 
 		GameObject thugRagdoll = Ragdoll("thugRagdoll", "biker_fat-01", "biker_fat-022");
@@ -186,10 +198,8 @@ public static partial class Scenes
 		O("graphics").Add<endlessmodeGraphics>(g => g.player = player.transform).gameObject.Sound();
 		GameObject cam = O("Main Camera", at: V(2.72f, 3, p0 - 8), rot: V(10, 0, 0), tag: "MainCamera");
 		cam.Add<Camera>();
-		Transform left = Target("leftTarget", V(-2, 0, p0), player.transform), right = Target("rightTarget", V(7.44f, 0, p0), player.transform);
-		Transform firstLeft = Target("firstleftTarget", V(-2, 0, p0 + 160), player.transform), firstRight = Target("firstrightTarget", V(7.44f, 0, p0 + 160), player.transform);
-		Transform pace = Target("playerTarget", V(-2, 0, p0 + 163.1459f), player.transform);
-		pace.gameObject.Box(Vector3.zero, V(20, 4, 1), trigger: true);
+		Transform[] targets = PaceTargets(-2, 7.44f, p0, player.transform, V(20, 4, 1));
+		Transform left = targets[0], right = targets[1];
 		GameObject hurdle = Prefab(O("hurdle", tag: "hurdle")), hurdle1 = Prefab(O("hurdle1", tag: "hurdle"));
 		hurdle.Box(V(0, 0.5f, 0), V(1, 1, 4));
 		hurdle1.Box(V(0, 0.5f, 0), V(2, 1, 1));
@@ -237,11 +247,7 @@ public static partial class Scenes
 					V(0, side == 0 ? -1.55f : 1.55f, 0.8f), V(2, 2.1f, 1), V(0, 0, 3), player.transform, left, right, "oppHealth" + (side == 0 ? "L" : "R") + slot);
 				bike.Add<endlessTranslate>(t => { t.itself = bike.transform; t.childplayer = body; t.player = player.transform; });
 			}
-		player.Add<opponentMovement>(m =>
-		{
-			m.player = player.transform; m.leftTarget = left; m.rightTarget = right; m.firstleftTarget = firstLeft; m.firstrightTarget = firstRight; m.playerTarget = pace;
-			for (int slot = 0; slot < 3; slot++) { m.leftBike[slot] = bikes[0, slot]; m.rightBike[slot] = bikes[1, slot]; }
-		});
+		Movement(player, targets, bikes);
 		// The bike moves after the rivals have looked for it this frame.
 		root.Add<translate>(t => { t.player = root.transform; t.childplayer = player.transform; t.wheelFL = front; t.wheelRL = rear; });
 		Bar("playerHealth", V(0.5f, 0.92f, 0)).Add<playerHealthBar>(h => h.target = player.transform);

@@ -5,7 +5,6 @@ using Xunit;
 /// <summary>The endless run and the time trial on the fat-guy bikes ("endlessMode"), bike 1.</summary>
 public class FatEndlessTests : GameTest
 {
-	GameObject rider;
 	endlessmodeControl control;
 	endlessmodeGraphics graphics;
 
@@ -18,17 +17,6 @@ public class FatEndlessTests : GameTest
 		Frames(frames);
 	}
 
-	float X => rider.transform.position.x;
-	float Z => rider.transform.position.z;
-	static void Kick() => Touch(1190.4f, 630.4f);
-	static string[] Popups => Engine.Objects.Where(o => o.name == "scorePopup(Clone)").Select(o => o.GetComponent<TextMesh>().text).ToArray();
-
-	void SteerTo(float x)
-	{
-		Engine.Tilt(x > X ? 1 : -1);
-		Until(() => System.Math.Abs(X - x) < 0.15f);
-		Engine.Tilt(0);
-	}
 
 	/// <summary>Waits until the rivals beside the rider have come level; gives the right-hand one.</summary>
 	Transform RightRival()

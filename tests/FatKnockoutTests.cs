@@ -5,23 +5,18 @@ using Xunit;
 /// <summary>The knockout race on the fat-guy bikes ("sceneNewEnv"), bike 1.</summary>
 public class FatKnockoutTests : GameTest
 {
-	const string Rider = "Fatguy-on-harley_animated-FBX 1";
-	GameObject rider;
+	const string RiderName = "Fatguy-on-harley_animated-FBX 1";
 	PlayerControl control;
 
 	/// <summary>The race at a level, played through the countdown (the start is at frame 195).</summary>
 	void Race(int level, int cash = 1500, int frames = 200)
 	{
 		Start("sceneNewEnv", ("show", 1), ("KnockOutLevel", level), ("bikerMesh", "bikerTex1"), ("bikeMesh", "bikeTex1"), ("cash", cash));
-		rider = Find(Rider);
+		rider = Find(RiderName);
 		control = rider.GetComponent<PlayerControl>();
 		Frames(frames);
 	}
 
-	float X => rider.transform.position.x;
-	float Z => rider.transform.position.z;
-	static void Kick() => Touch(1190.4f, 630.4f);
-	static string[] Popups => Engine.Objects.Where(o => o.name == "scorePopup(Clone)").Select(o => o.GetComponent<TextMesh>().text).ToArray();
 	static Transform Body(string rival) => Find(rival).transform.GetChild(1);
 
 	/// <summary>Tilts right until the rider is level with the right-hand rivals.</summary>

@@ -39,6 +39,21 @@ public abstract class GameTest : IDisposable
 	protected void Prefs(params (string key, object value)[] values) =>
 		File.WriteAllLines(prefs, values.Select(v => v.key + "\t" + (v.value is int ? "int" : "string") + "\t" + v.value));
 
+	/// <summary>The player's rider in a race scene.</summary>
+	protected GameObject rider;
+	protected float X => rider.transform.position.x;
+	protected float Z => rider.transform.position.z;
+	protected static string[] Popups => Engine.Objects.Where(o => o.name == "scorePopup(Clone)").Select(o => o.GetComponent<TextMesh>().text).ToArray();
+	protected static void Kick() => Touch(1190.4f, 630.4f);
+
+	/// <summary>Tilts the phone until the rider is at x.</summary>
+	protected void SteerTo(float x)
+	{
+		Engine.Tilt(x > X ? 1 : -1);
+		Until(() => System.Math.Abs(X - x) < 0.15f);
+		Engine.Tilt(0);
+	}
+
 	/// <summary>The PlayerPrefs file as saved.</summary>
 	protected string[] Saved => File.Exists(prefs) ? File.ReadAllLines(prefs) : new string[0];
 

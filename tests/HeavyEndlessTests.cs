@@ -6,7 +6,6 @@ using Xunit;
 /// after the tutorial (show 1).</summary>
 public class HeavyEndlessTests : GameTest
 {
-	GameObject player;
 	endlessTallguyControl control;
 	endlessmodeGraphics graphics;
 
@@ -14,28 +13,17 @@ public class HeavyEndlessTests : GameTest
 	{
 		Bike = 2;
 		Start("heavybikeGame", ("show", 1), ("levels", levels), ("bikerMesh", "bikerTex2"), ("bikeMesh", "bikeTex2"), ("cash", cash));
-		player = Find("Player");
-		control = player.GetComponent<endlessTallguyControl>();
+		rider = Find("Player");
+		control = rider.GetComponent<endlessTallguyControl>();
 		graphics = Find("graphics").GetComponent<endlessmodeGraphics>();
 		Frames(frames);
 	}
 
-	float X => player.transform.position.x;
-	float Z => player.transform.position.z;
-	static void Kick() => Touch(1190.4f, 630.4f);
-	static string[] Popups => Engine.Objects.Where(o => o.name == "scorePopup(Clone)").Select(o => o.GetComponent<TextMesh>().text).ToArray();
-
-	void SteerTo(float x)
-	{
-		Engine.Tilt(x > X ? 1 : -1);
-		Until(() => System.Math.Abs(X - x) < 0.15f);
-		Engine.Tilt(0);
-	}
 
 	/// <summary>Waits until the rivals beside the rider have come level.</summary>
 	opponentMovement Alongside()
 	{
-		var movement = player.GetComponent<opponentMovement>();
+		var movement = rider.GetComponent<opponentMovement>();
 		Until(() => !movement.startToMove, 600);
 		return movement;
 	}
@@ -52,7 +40,7 @@ public class HeavyEndlessTests : GameTest
 		Engine.Tilt(1);
 		Frames(5);
 		Assert.Equal(2.718f + 1, X, 1);
-		Assert.InRange(player.transform.localEulerAngles.x, 0.1f, 10);
+		Assert.InRange(rider.transform.localEulerAngles.x, 0.1f, 10);
 		Frames(40);
 		Assert.InRange(X, 5.5f, 5.71f);
 		Assert.Empty(Exceptions);
@@ -65,7 +53,7 @@ public class HeavyEndlessTests : GameTest
 		Kick();
 		Frames(1);
 		Assert.Equal(17, endlessTallguyControl.staminaBarCounter);
-		Assert.Equal("kick", Engine.PlayingClip(player.animation));
+		Assert.Equal("kick", Engine.PlayingClip(rider.animation));
 		Until(() => { if (!control.isAttacking) Kick(); return endlessTallguyControl.staminaBarCounter == 0; }, 3000);
 		Frames(50);
 		Kick();
@@ -90,7 +78,7 @@ public class HeavyEndlessTests : GameTest
 		Frames(1);
 		Assert.True(Shows("texture purchase 448 180 384 70.5"));
 		Assert.False(control.isAttacking);
-		Until(() => Engine.PlayingClip(player.animation) == "race", 150);
+		Until(() => Engine.PlayingClip(rider.animation) == "race", 150);
 	}
 
 	[Fact]
@@ -103,7 +91,7 @@ public class HeavyEndlessTests : GameTest
 		Assert.True(Shows("guitexture healthbar1 0.5 0.92"));
 		Until(() => control.crash, 600);
 		Assert.Equal(2, graphics.chances);
-		Assert.Equal("survive", Engine.PlayingClip(player.animation));
+		Assert.Equal("survive", Engine.PlayingClip(rider.animation));
 		Touch(985.6f, 360);
 		Assert.False(control.crash);
 		Assert.Equal(1400, endlessTallguyControl.score);
@@ -147,7 +135,7 @@ public class HeavyEndlessTests : GameTest
 		float z = Z;
 		Frames(10);
 		Assert.Equal(z + 20, Z, 1);
-		var movement = player.GetComponent<opponentMovement>();
+		var movement = rider.GetComponent<opponentMovement>();
 		Transform ahead = movement.rightBike[2];
 		Until(() => !control.boostbool, 400);
 		Frames(1);
@@ -159,7 +147,7 @@ public class HeavyEndlessTests : GameTest
 	public void TimeTrialCheckpointsAddTimeAndTheTimerStopsWhenTheRiderDies()
 	{
 		Run(1);
-		var track = player.GetComponent<trackEndless>();
+		var track = rider.GetComponent<trackEndless>();
 		Until(() => trackEndless.checkPoints == 1, 1200);
 		Frames(1);
 		Assert.InRange(track.timer, 60, 70);

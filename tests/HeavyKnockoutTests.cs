@@ -5,22 +5,17 @@ using Xunit;
 /// <summary>The knockout race on the heavy bikes ("heavyBikeEnvoirment"), bike 2.</summary>
 public class HeavyKnockoutTests : GameTest
 {
-	GameObject player;
 	tallguyControls control;
 
 	void Race(int level, int cash = 1500, int frames = 200)
 	{
 		Bike = 2;
 		Start("heavyBikeEnvoirment", ("show", 1), ("KnockOutLevel", level), ("bikerMesh", "bikerTex2"), ("bikeMesh", "bikeTex2"), ("cash", cash));
-		player = Find("Player");
-		control = player.GetComponent<tallguyControls>();
+		rider = Find("Player");
+		control = rider.GetComponent<tallguyControls>();
 		Frames(frames);
 	}
 
-	float X => player.transform.position.x;
-	float Z => player.transform.position.z;
-	static void Kick() => Touch(1190.4f, 630.4f);
-	static string[] Popups => Engine.Objects.Where(o => o.name == "scorePopup(Clone)").Select(o => o.GetComponent<TextMesh>().text).ToArray();
 	/// <summary>The rival's rider: GameObject.Find gives it before its root of the same name.</summary>
 	static GameObject Rival(string name) => GameObject.Find(name);
 
@@ -59,7 +54,7 @@ public class HeavyKnockoutTests : GameTest
 		Engine.Tilt(1);
 		Frames(5);
 		Assert.Equal(2.7f + 1, X, 1);
-		Assert.InRange(player.transform.localEulerAngles.x, 0.1f, 10);
+		Assert.InRange(rider.transform.localEulerAngles.x, 0.1f, 10);
 		Frames(30);
 		Assert.InRange(X, 5.5f, 5.71f);
 		Engine.Tilt(0);
@@ -68,7 +63,7 @@ public class HeavyKnockoutTests : GameTest
 		Frames(5);
 		Assert.InRange(X, 4.4f, 4.71f);
 		Frames(30);
-		Assert.True(player.transform.localEulerAngles.x > 300);
+		Assert.True(rider.transform.localEulerAngles.x > 300);
 	}
 
 	[Fact]
@@ -89,7 +84,7 @@ public class HeavyKnockoutTests : GameTest
 		Kick();
 		Frames(1);
 		Assert.Equal(17, tallguyControls.staminaBarCounter);
-		Assert.Equal("kick", Engine.PlayingClip(player.animation));
+		Assert.Equal("kick", Engine.PlayingClip(rider.animation));
 		for (int i = 0; i < 18; i++) { Frames(50); Kick(); }
 		Frames(1);
 		Assert.Equal(0, tallguyControls.staminaBarCounter);
@@ -125,7 +120,7 @@ public class HeavyKnockoutTests : GameTest
 		Assert.Equal(1, tallguyControls.attackCount);
 		Until(() => control.crash, 1000);
 		Assert.Equal(3, tallguyControls.attackCount);
-		Assert.Equal("survive", Engine.PlayingClip(player.animation));
+		Assert.Equal("survive", Engine.PlayingClip(rider.animation));
 		Assert.True(knockoutMovement.rightplayerCrashed);
 		float z = Z;
 		Frames(10);
@@ -145,8 +140,8 @@ public class HeavyKnockoutTests : GameTest
 		SteerRight();
 		KnockDown("opponent3");
 		Until(() => Popups.Contains("+200"), 60);
-		Until(() => player.GetComponent<knockoutMovement>().playingAnim, 100);
-		Until(() => player.GetComponent<knockoutMovement>().rightBike[0].name == "opponent5", 300);
+		Until(() => rider.GetComponent<knockoutMovement>().playingAnim, 100);
+		Until(() => rider.GetComponent<knockoutMovement>().rightBike[0].name == "opponent5", 300);
 		Assert.Equal(Z, Rival("opponent5").transform.position.z, 0);
 		Assert.Equal(Z - 30, Rival("opponent3").transform.position.z, 0);
 		KnockDown("opponent5");
@@ -160,7 +155,7 @@ public class HeavyKnockoutTests : GameTest
 	{
 		Race(1);
 		Frames(60);
-		Assert.Equal("4", player.transform.FindChild("positionNo").GetComponent<TextMesh>().text);
+		Assert.Equal("4", rider.transform.FindChild("positionNo").GetComponent<TextMesh>().text);
 		SteerRight();
 		KnockDown("opponent3");
 		Frames(2);
@@ -193,7 +188,7 @@ public class HeavyKnockoutTests : GameTest
 		SteerRight();
 		Until(() => tallguyControls.isdead, 3000);
 		Assert.True(Find("ragdoll").activeInHierarchy);
-		Assert.False(player.transform.FindChild("biker-v3").gameObject.activeInHierarchy);
+		Assert.False(rider.transform.FindChild("biker-v3").gameObject.activeInHierarchy);
 		Assert.Equal(0.5f, Time.timeScale);
 		Until(() => graphicsStyle.gameMode == "GameOver", 220);
 		Assert.True(Shows("texture lifeEndtexture 416 180 448 72.42"));
