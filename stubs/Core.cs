@@ -141,7 +141,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -168,7 +168,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 		/// <summary>The direct child with this name, or null.</summary>
 		public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
 		public Quaternion localRotation { get => localRot; set { localRot = value; eulerHint = null; } }
@@ -201,7 +200,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 
 		/// <summary>Local point to world space, through every parent's position, rotation and scale.</summary>
 		public Vector3 TransformPoint(Vector3 p)
