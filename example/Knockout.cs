@@ -153,8 +153,8 @@ public static partial class Scenes
 		int level = PlayerPrefs.GetInt("KnockOutLevel");
 		const float y = 1.715639f;
 		// The rivals move 51 frames after the rider (1 s, scheduled a frame after the start); the
-		// rider keeps half a frame's travel behind.
-		float zp = -1008.774f - 51.5f * 0.02f * Speed(bikeSelection.bikeCount);
+		// rider keeps half a frame's travel behind. At level 5 knockoutMovement puts it at -1012.214.
+		float zp = level == 5 ? -1012.214f : -1008.774f - 51.5f * 0.02f * Speed(bikeSelection.bikeCount);
 		Transform popup = Popup();
 		O("graphics").Add<graphicsStyle>().gameObject.Sound();
 		O("countdown").Add<handleArrow>().gameObject.Sound();

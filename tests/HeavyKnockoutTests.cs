@@ -26,6 +26,26 @@ public class HeavyKnockoutTests : GameTest
 		Engine.Tilt(0);
 	}
 
+	/// <summary>Rides on to the finish, passing each weaving car on the side it will not be on.</summary>
+	void RideToTheFinish()
+	{
+		var last = new System.Collections.Generic.Dictionary<Transform, float>();
+		Until(() =>
+		{
+			float goal = 2.7f;
+			foreach (Transform car in new[] { "Car1", "Car2" }.Select(n => GameObject.Find(n)?.transform).Where(c => c != null))
+			{
+				float x = car.position.x, step = last.TryGetValue(car, out float was) ? x - was : 0;
+				last[car] = x;
+				if (car.position.z - Z < -4 || car.position.z - Z > 40) continue;
+				for (float t = (car.position.z - Z) / 0.6f; t > 0; t--) { x += step; if (x <= 0.758f || x >= 5.022f) step = -step; }
+				goal = x > 2.9f ? 0.4f : 5.4f;
+			}
+			Engine.Tilt(System.Math.Abs(goal - X) < 0.3f ? 0 : goal > X ? 1 : -1);
+			return graphicsStyle.gameMode != "Idle";
+		}, 12000);
+	}
+
 	/// <summary>Kicks once a second until the rival is down.</summary>
 	void KnockDown(string rival)
 	{
@@ -218,22 +238,7 @@ public class HeavyKnockoutTests : GameTest
 		Race(3);
 		SteerRight();
 		Until(() => control.crash, 1000);
-		// Ride on, passing each weaving car on the side it will not be on.
-		var last = new System.Collections.Generic.Dictionary<Transform, float>();
-		Until(() =>
-		{
-			float goal = 2.7f;
-			foreach (Transform car in new[] { "Car1", "Car2" }.Select(n => GameObject.Find(n)?.transform).Where(c => c != null))
-			{
-				float x = car.position.x, step = last.TryGetValue(car, out float was) ? x - was : 0;
-				last[car] = x;
-				if (car.position.z - Z < -4 || car.position.z - Z > 40) continue;
-				for (float t = (car.position.z - Z) / 0.6f; t > 0; t--) { x += step; if (x <= 0.758f || x >= 5.022f) step = -step; }
-				goal = x > 2.9f ? 0.4f : 5.4f;
-			}
-			Engine.Tilt(System.Math.Abs(goal - X) < 0.3f ? 0 : goal > X ? 1 : -1);
-			return graphicsStyle.gameMode != "Idle";
-		}, 12000);
+		RideToTheFinish();
 		Assert.False(tallguyControls.isdead, "dead at " + X + " " + Z + string.Join(",", Engine.Objects.Where(o => o.tag == "hurdle").Select(o => o.name + o.transform.position)));
 		Assert.True(tallguyControls.lost);
 		Assert.True(Shows("texture youloseTexture 480 180 320 46.2"));
@@ -243,6 +248,18 @@ public class HeavyKnockoutTests : GameTest
 		Frames(1);
 		Assert.Equal("level: bikeSelectLevel 2", output.Last(l => l.StartsWith("level")));
 		Assert.Contains("cash\tint\t" + cash, Saved);
+	}
+
+	[Fact]
+	public void TheLastLevelKeepsTheCameraBehindTheRiderAndEndsInTheFinalDialog()
+	{
+		Race(5, frames: 300);
+		Assert.Equal(Z - 12, Find("Main Camera").transform.position.z, 1);
+		RideToTheFinish();
+		Assert.Equal("LevelComplete", graphicsStyle.gameMode);
+		Assert.True(Shows("texture levelclearDialog"));
+		Assert.True(Shows("label \"1/2\""));
+		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
