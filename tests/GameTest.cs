@@ -70,6 +70,25 @@ public abstract class GameTest : IDisposable
 	protected static void Touch(float x, float y) { Engine.Touch(x, y); Engine.Frame(); }
 	protected static void Click(float x, float y) { Engine.Click(x, y); Engine.Frame(); }
 
+	/// <summary>Escape pauses and holds the rider, resume rides on, and the pause button's menu
+	/// goes back to the shop; gameMode reads the scene's GUI script.</summary>
+	protected void PauseResumeAndMenu(Func<string> gameMode)
+	{
+		Engine.Key(KeyCode.Escape);
+		Frames(1);
+		Assert.Equal("Pause", gameMode());
+		float z = Z;
+		Frames(20);
+		Assert.Equal(z, Z);
+		Touch(934.4f, 395);
+		Frames(5);
+		Assert.True(Z > z);
+		Touch(1222.4f, 60.8f);
+		Touch(640, 395);
+		Frames(1);
+		Assert.Equal("level: bikeSelectLevel 2", output.Last(l => l.StartsWith("level")));
+	}
+
 	protected static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
 	protected static IEnumerable<string> Screen => Scenes.Screen();
 	protected static bool Shows(string line) => Scenes.Screen().Any(s => s.StartsWith(line));

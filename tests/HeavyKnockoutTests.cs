@@ -266,19 +266,7 @@ public class HeavyKnockoutTests : GameTest
 	public void PauseFreezesTheRaceAndResumeGoesOn()
 	{
 		Race(1);
-		Engine.Key(KeyCode.Escape);
-		Frames(1);
-		Assert.Equal("Pause", graphicsStyle.gameMode);
-		float z = Z;
-		Frames(20);
-		Assert.Equal(z, Z);
-		Touch(934.4f, 395);
-		Frames(5);
-		Assert.True(Z > z);
-		Touch(1222.4f, 60.8f);
-		Touch(640, 395);
-		Frames(1);
-		Assert.Equal("level: bikeSelectLevel 2", output.Last(l => l.StartsWith("level")));
+		PauseResumeAndMenu(() => graphicsStyle.gameMode);
 		Assert.True(bikeSelection.backToMode);
 	}
 }
