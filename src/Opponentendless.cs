@@ -287,7 +287,10 @@ public class Opponentendless : MonoBehaviour {
 				if(left && raycast)
 				{
 					RaycastHit hit = new RaycastHit();
-					if(levelID == 1)
+					if(levelID == 0)
+					{
+						playername = "Fatguy-on-harley_animated-FBX 1";
+					}else if(levelID == 1)
 					{
 						playername = "Player";
 					}

@@ -331,7 +331,7 @@ public class PlayerControl : MonoBehaviour
 					// Keep the two copies matching.
 					MotorCamera.reverse=true;
 
-					if(player.transform.position.x < 4.642f || player.transform.position.x>= -0.81528f)
+					if(player.transform.position.x < 4.642f && player.transform.position.x>= -0.81528f)
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
@@ -341,7 +341,7 @@ public class PlayerControl : MonoBehaviour
 						}
 					}
 			
-					if(player.transform.position.x <= 7.107903f || player.transform.position.x >= 4.642f)
+					if(player.transform.position.x <= 7.107903f && player.transform.position.x >= 4.642f)
 					{
 						if(transform.localScale.x >=1.5f)
 						{
@@ -584,7 +584,7 @@ public class PlayerControl : MonoBehaviour
 						staminaBarCounter--;
 						styleGui.MAX_HEALTH--;
 						isAttacking  =true;
-						audio.PlayOneShot(kickSound);
+						audio.PlayOneShot(punchSound);
 						audio.PlayOneShot(grunt);
 						player.animation.Play(punch.name, PlayMode.StopAll);
 						// isAttacking stays true for 1 s. During that time, opponent hits are
@@ -836,7 +836,7 @@ public class PlayerControl : MonoBehaviour
 					
 					MotorCamera.reverse=true;
 					
-					if(player.transform.position.x < 4.642f || player.transform.position.x>= -0.81528f)
+					if(player.transform.position.x < 4.642f && player.transform.position.x>= -0.81528f)
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
@@ -846,7 +846,7 @@ public class PlayerControl : MonoBehaviour
 						}
 					}
 					
-					if(player.transform.position.x <= 7.107903f || player.transform.position.x >= 4.642f)
+					if(player.transform.position.x <= 7.107903f && player.transform.position.x >= 4.642f)
 					{
 						if(transform.localScale.x >=1.5f)
 						{

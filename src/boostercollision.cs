@@ -94,15 +94,14 @@ public class boostercollision : MonoBehaviour
         }
 
         // When the tutorial raises lifebar, the life pickup is placed in the left lane 50 units
-        // ahead of the rider. The flag is then cleared, so this runs on a single frame.
+        // ahead of the rider. The life pickup then clears the flag, so this runs on a single frame.
         if (showTutorial == 0 && tutorialScript.lifebar)
         {
             if (transform.name.Contains("life"))
             {
                 transform.position = new Vector3(-0.38569f, 1.3f, player.position.z + 50f);
+                tutorialScript.lifebar = false;
             }
-
-            tutorialScript.lifebar = false;
         }
     }
 

@@ -63,14 +63,14 @@ public class endlessTranslate : MonoBehaviour {
 		// mode is "Idle".
 		if (start && !playerCrashed && !childplayer.GetComponent<Opponentendless>().crashed && endlessmodeGraphics.gameMode == "Idle" ) {
 			if (showTutorial == 1) {
-				itself.Translate (Vector3.left * normalSpeed * Time.fixedDeltaTime);
+				itself.Translate (Vector3.left * normalSpeed * Time.deltaTime);
 			} else if (showTutorial == 0 && tutorialScript.demoMode == "play") {
-				itself.Translate (Vector3.left * normalSpeed * Time.fixedDeltaTime);
+				itself.Translate (Vector3.left * normalSpeed * Time.deltaTime);
 			}
 
 		} else if (start && !playerCrashed && childplayer.GetComponent<Opponentendless>().crashed && endlessmodeGraphics.gameMode == "Idle") {
 			
-			itself.Translate (Vector3.left * crashedSpeed * Time.fixedDeltaTime);
+			itself.Translate (Vector3.left * crashedSpeed * Time.deltaTime);
 		}
 	}
 

@@ -781,6 +781,7 @@ public class endlessmodeControl : MonoBehaviour
 		// game sets it back and destroys the old ragdoll.
 		if (col.gameObject.tag.Equals ("hurdle") && this.collideOnce) 
 		{
+			this.nitroLeft.gameObject.SetActive(false);
 			this.nitroRight.gameObject.SetActive(false);
 			this.boostbool = false;
 			if (this.audioplayOnce) 
@@ -828,6 +829,7 @@ public class endlessmodeControl : MonoBehaviour
 			// A gangster kills the rider only when its root is turned past 80 degrees around y.
 			if (col.transform.root.eulerAngles.y > 80.0f && this.collideOnce) 
 			{
+				this.nitroLeft.gameObject.SetActive(false);
 				this.nitroRight.gameObject.SetActive(false);
 				this.boostbool = false;
 

@@ -884,6 +884,8 @@ public class endlessmodeGraphics: MonoBehaviour
 						
 					} else if (gameMode.Equals ("Pause")) {
 						showPauseAd = false;
+						showad = false;
+						TrafficManager.gameStatus = true;
 						
 						gameMode = "Idle";
 						Time.timeScale = 1;
@@ -918,6 +920,8 @@ public class endlessmodeGraphics: MonoBehaviour
 					
 				} else if (gameMode.Equals ("Pause")) {
 					showPauseAd = false;
+					showad = false;
+					TrafficManager.gameStatus = true;
 					
 					gameMode = "Idle";
 					Time.timeScale = 1;

@@ -75,15 +75,15 @@ public class fatguytranslate : MonoBehaviour {
 		{
 			// Any other saved "show" value never moves the rider here.
 			if(showTutorial == 1)
-				itself.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+				itself.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 			else if(showTutorial == 0 && tutorialScript.demoMode == "play")
-				itself.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+				itself.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 		}
 		if(start && childplayer.GetComponent<Opponentendless>().crashed && !childplayer.GetComponent<Opponentendless>().bikeCrashed && endlessmodeGraphics.gameMode == "Idle")
 		{
 			// Only while the rider is down and the bike itself is not, e.g. bike 1 gives 50
 			// instead of 60.
-			itself.Translate(Vector3.forward * crashedSpeed * Time.fixedDeltaTime);
+			itself.Translate(Vector3.forward * crashedSpeed * Time.deltaTime);
 		}
 	}
 	

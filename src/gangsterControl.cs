@@ -156,10 +156,11 @@ public class gangsterControl : MonoBehaviour {
 				}
 				if(Time.fixedDeltaTime < 0.02f)
 						Time.fixedDeltaTime = Mathf.Lerp(Time.fixedDeltaTime,0.02f,0.1f);
-				// Exact equality holds only once the Lerp rounds onto 1 and 0.02, and the thug is
-				// destroyed at that point.
-				if(Time.timeScale == 1f  && Time.fixedDeltaTime == 0.02f)
+				// The Lerp stalls a rounding step short of 1 and 0.02, so once both are that close
+				// they are set exactly and the thug is destroyed.
+				if(Mathf.Approximately(Time.timeScale, 1f) && Mathf.Approximately(Time.fixedDeltaTime, 0.02f))
 				{
+					Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
 					setTimeScale = false;
 					Destroy(itself.gameObject);
 				}
@@ -169,7 +170,7 @@ public class gangsterControl : MonoBehaviour {
 				if(itself.root.gameObject.name.Contains("walkingStraight"))
 				{
 					if(translate)
-						itself.Translate(Vector3.forward * 30f * Time.fixedDeltaTime);
+						itself.Translate(Vector3.forward * 30f * Time.deltaTime);
 					if(isWalking)
 					{
 						itself.animation.Play(walk.name, PlayMode.StopAll);
@@ -186,7 +187,7 @@ public class gangsterControl : MonoBehaviour {
 				if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode == "play")
 				{
 					if(translate)
-						itself.Translate(Vector3.forward * 30f * Time.fixedDeltaTime);
+						itself.Translate(Vector3.forward * 30f * Time.deltaTime);
 					if(isWalking)
 					{
 						itself.animation.Play(walk.name, PlayMode.StopAll);
@@ -285,13 +286,13 @@ public class gangsterControl : MonoBehaviour {
 				// Invoke is queued again on every frame while moveLeft holds, so leftOff runs
 				// about 1.5 seconds after the first call.
 				Invoke("leftOff",1.5f);
-				itself.Translate(Vector3.left * 2f * Time.fixedDeltaTime);
+				itself.Translate(Vector3.left * 2f * Time.deltaTime);
 			}
 			
 			if(itself.root.gameObject.name.Contains("walkingStraight"))
 			{
 				if(translate)
-					itself.Translate(Vector3.forward * 30f * Time.fixedDeltaTime);
+					itself.Translate(Vector3.forward * 30f * Time.deltaTime);
 				if(isWalking)
 				{
 					itself.animation.Play(walk.name, PlayMode.StopAll);

@@ -195,9 +195,8 @@ public class graphicsStyle : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width*.3f,Screen.height*.1f,Screen.width*1.5f,Screen.width*.7f*104/402),"Video not available!",labels);
 		}
 		// This runs on every OnGUI call while the rider is dead, so the switch to GameOver is
-		// scheduled again and again. Each call only re-sets the same state, so the repeats are
-		// harmless.
-		if(tallguyControls.isdead)
+		// scheduled only while none is pending.
+		if(tallguyControls.isdead && !IsInvoking("gameoverstatus"))
 				Invoke("gameoverstatus",2);
 		switch (gameMode) {
 		case "Idle":
@@ -674,6 +673,7 @@ public class graphicsStyle : MonoBehaviour {
 						AudioListener.volume=0;
 					}
 				}else if(gameMode.Equals("Pause")){
+					showad = false;
 					gameMode = "Idle";
 					Time.timeScale =1;	
 					
@@ -739,6 +739,7 @@ public class graphicsStyle : MonoBehaviour {
 			print("Ad failed to cache");
 		}else
 		{
+			_lastframetime = Time.realtimeSinceStartup;
 			videoUnavailable = true;
 			print("Ad failed to load");
 		}

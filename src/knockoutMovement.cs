@@ -393,7 +393,7 @@ public class knockoutMovement : MonoBehaviour {
 		if(rightoppocrashed==true&&rightswap==true){			
 				rightBike[1].root.position=Vector3.MoveTowards(rightBike[1].root.position,rightTarget.position,0.7f);
 				rightBike[0].root.position=new Vector3(rightBike[0].root.position.x,rightBike[0].root.position.y,player.position.z-30);
-				if(rightTarget.root.position.z==rightBike[1].position.z)
+				if(rightTarget.position.z==rightBike[1].root.position.z)
 				{
 					rightoppocrashed=false;
 					if(Application.loadedLevelName.Equals("sceneNewEnv"))

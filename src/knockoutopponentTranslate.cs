@@ -60,19 +60,19 @@ public class knockoutopponentTranslate : MonoBehaviour {
 			   &&isOpponent1&&!player.GetComponent<PlayerControl>().crash){
 				
 				if(level!=1&&level!=3){
-				// Each Update step is speed times the fixed timestep, so 70 × 0.02 = 1.4 units.
-				// Levels 1 and 3 add 1 unit, giving 2.4, and keep opponent1 moving while the
-				// player is crashed.
-				transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+				// Each Update step is speed times the frame time, so 70 × 0.02 = 1.4 units.
+				// Levels 1 and 3 add 50 to the speed, giving 2.4, and keep opponent1 moving while
+				// the player is crashed.
+				transform.Translate(transform.forward*normalSpeed*Time.deltaTime);
 				}
 				else if(level==1||level==3){
-					transform.Translate(transform.forward*(normalSpeed*Time.fixedDeltaTime+1f));
+					transform.Translate(transform.forward*(normalSpeed+50f)*Time.deltaTime);
 				}
 			}
 			else if(PlayerControl.startGame&&script.startRace&&!script.crashed
 			   &&isOpponent1&&player.GetComponent<PlayerControl>().crash){
 				if(level==1||level==3){
-					transform.Translate(transform.forward*(normalSpeed*Time.fixedDeltaTime+1f));
+					transform.Translate(transform.forward*(normalSpeed+50f)*Time.deltaTime);
 				}
 			}
 
@@ -86,12 +86,12 @@ public class knockoutopponentTranslate : MonoBehaviour {
 
 			if(!player.GetComponent<PlayerControl>().crash){
 
-				transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+				transform.Translate(transform.forward*normalSpeed*Time.deltaTime);
 				}
 			else if(player.GetComponent<PlayerControl>().crash){
 					// A crashed player halts this rival only while its side's pull-in is running.
 					if(!knockoutenter)
-						transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+						transform.Translate(transform.forward*normalSpeed*Time.deltaTime);
 				}
 						
 			}
@@ -99,12 +99,12 @@ public class knockoutopponentTranslate : MonoBehaviour {
 
 		if(PlayerControl.startGame&&script.startRace&&script.crashed&&!script.bikeCrashed){
 
-			transform.Translate(transform.forward*crashedSpeed*Time.fixedDeltaTime);
+			transform.Translate(transform.forward*crashedSpeed*Time.deltaTime);
 		}
 
 		if(PlayerControl.startGame&&PlayerControl.isdead){
-			// Once the player is dead, every rival also moves 0.7 units per frame.
-			transform.Translate(transform.forward*0.7f);
+			// Once the player is dead, every rival also moves 35 units a second (0.7 a frame at 50).
+			transform.Translate(transform.forward*35f*Time.deltaTime);
 		}
 
 		}

@@ -153,7 +153,7 @@ public class opponentControl : MonoBehaviour {
 				
 				if(hit.collider.transform.root.name.Contains("Player") || hit.collider.tag.Equals("Player"))
 				{
-					int Num = Random.Range(0,1);
+					int Num = Random.Range(0,2);
 					if(Num == 0 )
 					{
 						isAttacking = true;
@@ -215,7 +215,7 @@ public class opponentControl : MonoBehaviour {
 		
 				if(hit.collider.transform.root.name.Contains("Player") || hit.collider.tag.Equals("Player"))
 				{
-					int Num = Random.Range(0,1);
+					int Num = Random.Range(0,2);
 					if(Num == 0 )
 					{
 						isAttacking = true;

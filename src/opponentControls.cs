@@ -176,7 +176,7 @@ public class opponentControls : MonoBehaviour {
 				if(hit.collider.tag.Contains("Player") || hit.collider.transform.root.gameObject.name.Contains(playername))
 				{
 			
-					int Num = Random.Range(0,1);
+					int Num = Random.Range(0,2);
 					if(Num == 0 )
 					{
 						isAttacking = true;
@@ -238,7 +238,7 @@ public class opponentControls : MonoBehaviour {
 				
 				if(hit.collider.tag.Contains("Player") || hit.collider.transform.root.gameObject.name.Contains(playername))
 				{
-					int Num = Random.Range(0,1);
+					int Num = Random.Range(0,2);
 					if(Num == 0 )
 					{
 						isAttacking = true;

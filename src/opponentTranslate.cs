@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves knockout opponents along local left while the game mode is Idle. The step uses
-/// fixedDeltaTime although it runs in Update, so distance per second grows with frame rate.
+/// Moves knockout opponents along local left while the game mode is Idle, by speed times the
+/// frame's time.
 /// </summary>
 public class opponentTranslate : MonoBehaviour {
 
@@ -65,17 +65,17 @@ public class opponentTranslate : MonoBehaviour {
 		{
 			if(tallguyControls.startGame && script.startRace && !script.crashed && isOpponent1 && !player.GetComponent<tallguyControls>().crash)
 			{
-				// Levels 1 and 3 add a flat 1 unit per frame, e.g. 60 * 0.02 + 1 gives 2.2 units,
-				// and only there opponent1 keeps moving while the player is crashed.
+				// Levels 1 and 3 add 50 to the speed, e.g. (60 + 50) * 0.02 gives 2.2 units a
+				// frame, and only there opponent1 keeps moving while the player is crashed.
 				if(level !=1 && level !=3)
-				transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+				transform.Translate(Vector3.left * normalSpeed* Time.deltaTime);
 				else if(level == 1 || level ==3)
-				transform.Translate(Vector3.left * (normalSpeed* Time.fixedDeltaTime+1));
+				transform.Translate(Vector3.left * (normalSpeed+50f)* Time.deltaTime);
 			}
 			else if(tallguyControls.startGame && script.startRace && !script.crashed && isOpponent1 && player.GetComponent<tallguyControls>().crash)
 			{
 				if(level == 1 || level ==3)
-				transform.Translate(Vector3.left * (normalSpeed* Time.fixedDeltaTime+1));
+				transform.Translate(Vector3.left * (normalSpeed+50f)* Time.deltaTime);
 			}
 			else if(!isOpponent1 && tallguyControls.startGame && script.startRace && !script.crashed)
 			{
@@ -90,23 +90,23 @@ public class opponentTranslate : MonoBehaviour {
 				
 				if(!player.GetComponent<tallguyControls>().crash)
 				{
-					transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+					transform.Translate(Vector3.left * normalSpeed* Time.deltaTime);
 				}
 				else if(player.GetComponent<tallguyControls>().crash && !knockoutenter)
 				{
-					transform.Translate(Vector3.left * normalSpeed* Time.fixedDeltaTime);
+					transform.Translate(Vector3.left * normalSpeed* Time.deltaTime);
 				}
 			}
 			if(tallguyControls.startGame && script.startRace && script.crashed && !script.bikeCrashed)
 			{
-				transform.Translate(Vector3.left * crashedSpeed* Time.fixedDeltaTime);
+				transform.Translate(Vector3.left * crashedSpeed* Time.deltaTime);
 			}
 			
 			
-			// After the player dies every opponent drifts 0.7 units a frame, frame-rate dependent.
+			// After the player dies every opponent drifts 35 units a second (0.7 a frame at 50).
 			if(tallguyControls.startGame && tallguyControls.isdead)
 			{
-				transform.Translate(Vector3.left * 0.7f);
+				transform.Translate(Vector3.left * 35f * Time.deltaTime);
 			}
 		}
 	}

@@ -147,15 +147,15 @@ public class playerTranslate : MonoBehaviour {
 		{
 			if(endlessmodeGraphics.gameMode == "Idle")
 			{
-				// Normal and boost speed are exclusive through boostbool. Steps use fixedDeltaTime
-				// inside Update, so speed depends on frame rate.
+				// Normal and boost speed are exclusive through boostbool. Steps are speed times
+				// the frame time.
 				if(endlessmodeControl.startGame && !endlessmodeControl.isdead && !childplayer.GetComponent<endlessmodeControl>().crash && !endlessmodeControl.timeover && !childplayer.GetComponent<endlessmodeControl>().boostbool)
 				{
-					player.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+					player.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 				}
 				if(endlessmodeControl.startGame && !endlessmodeControl.isdead && !childplayer.GetComponent<endlessmodeControl>().crash && !endlessmodeControl.timeover && childplayer.GetComponent<endlessmodeControl>().boostbool)
 				{
-					player.Translate(Vector3.forward * boostSpeed * Time.fixedDeltaTime);
+					player.Translate(Vector3.forward * boostSpeed * Time.deltaTime);
 				}
 				
 			}
@@ -167,7 +167,7 @@ public class playerTranslate : MonoBehaviour {
 			{
 				if(PlayerControl.startGame && !PlayerControl.isdead && !childplayer.GetComponent<PlayerControl>().crash && !childplayer.GetComponent<PlayerControl>().boostbool)
 				{
-					player.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+					player.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 				}
 			}
 		}

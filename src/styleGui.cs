@@ -180,7 +180,7 @@ public class styleGui : MonoBehaviour {
 		// Each scene starts in Idle. Any unknown mode also falls back to Idle.
 		gameMode = "Idle";
 		dpGrp  = new Rect(Screen.width * 0.02f, Screen.height* 0.02f, Screen.width * 0.5f, Screen.width * 0.5f );
-		pausePos = new Rect(Screen.width * 0.78f, 10f, Screen.width * 0.1f, Screen.width * 0.1f);
+		pausePos = new Rect(Screen.width * 0.87f, 10f, Screen.width * 0.1f, Screen.width * 0.1f);
 	
 		pausePosBtn = new Rect(Screen.width * 0.93f, Screen.height * 0.04f, Screen.width * 0.05f, Screen.width * 0.05f);
 		
@@ -232,10 +232,10 @@ public class styleGui : MonoBehaviour {
 	
 		
  
-		// OnGUI can run several times per frame, so each pass while dead schedules another call.
-		// Every call sets the same GameOver state, so the repeats make no difference. Invoke uses
-		// scaled time, so the 2-second delay only runs while timeScale is above 0.
-		if(PlayerControl.isdead )
+		// OnGUI can run several times per frame, so the call is scheduled only while none is
+		// pending. Invoke uses scaled time, so the 2-second delay only runs while timeScale is
+		// above 0.
+		if(PlayerControl.isdead && !IsInvoking("gameoverstatus"))
 		{
 			Invoke("gameoverstatus",2);
 			
@@ -1008,6 +1008,7 @@ public class styleGui : MonoBehaviour {
 			print("Ad failed to cache");
 		else
 		{
+			_lastframetime = Time.realtimeSinceStartup;
 			videoUnavailable = true;
 			print("Ad failed to load");
 		}

@@ -55,6 +55,7 @@ else{
 	audioplayOnce = true;
 	emptyStamina = false;
 	countonce= true;
+	scoreOnce = true;
 		stuntScore = true;
 		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
 		

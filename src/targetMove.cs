@@ -79,12 +79,12 @@ public class targetMove : MonoBehaviour {
 			// showTutorial 1 always moves; 0 moves only while the tutorial demo is in "play"; any
 			// other value never moves.
 			if(showTutorial == 1) {
-				// The step uses fixedDeltaTime inside Update, so it is fixed per frame: speed 60
-				// with a 0.02 step gives 1.2 units every frame.
-				itself.position += new Vector3(0,0,normalSpeed*Time.fixedDeltaTime);   
+				// The step is speed times the frame time: speed 60 with a 0.02 frame gives 1.2
+				// units.
+				itself.position += new Vector3(0,0,normalSpeed*Time.deltaTime);   
 			}
 			else if(showTutorial == 0 && tutorialScript.demoMode == "play") {
-				itself.position += new Vector3(0,0,normalSpeed*Time.fixedDeltaTime);
+				itself.position += new Vector3(0,0,normalSpeed*Time.deltaTime);
 			}
 		}
 	}

@@ -130,21 +130,21 @@ public class translate : MonoBehaviour {
 		if(levelID == 1){
 			if(graphicsStyle.gameMode == "Idle"){
 				if(tallguyControls.startGame && !tallguyControls.isdead && !childplayer.GetComponent<tallguyControls>().crash){
-					// Uses fixedDeltaTime inside Update, so distance per second grows with frame
-					// rate; at 60 speed and 0.02 step a frame moves 1.2 units.
-					player.Translate(Vector3.left * normalSpeed * Time.fixedDeltaTime);
+					// Speed times the frame time; at 60 speed and a 0.02 frame a frame moves 1.2
+					// units.
+					player.Translate(Vector3.left * normalSpeed * Time.deltaTime);
 				}
 			}
 		}
 		else if(levelID == 0){
 			if(endlessmodeGraphics.gameMode == "Idle"){
 				if(endlessTallguyControl.startGame && !endlessTallguyControl.isdead && !childplayer.GetComponent<endlessTallguyControl>().crash && !endlessTallguyControl.timeover && !childplayer.GetComponent<endlessTallguyControl>().boostbool){
-					player.Translate(Vector3.left * normalSpeed * Time.fixedDeltaTime);
+					player.Translate(Vector3.left * normalSpeed * Time.deltaTime);
 				}
 				// Boost and normal movement are exclusive on boostbool, so only one translate runs
 				// per frame.
 				if(endlessTallguyControl.startGame && !endlessTallguyControl.isdead && !childplayer.GetComponent<endlessTallguyControl>().crash && !endlessTallguyControl.timeover && childplayer.GetComponent<endlessTallguyControl>().boostbool){
-					player.Translate(Vector3.left * boostSpeed * Time.fixedDeltaTime);
+					player.Translate(Vector3.left * boostSpeed * Time.deltaTime);
 				}
 			}
 		}
@@ -162,10 +162,10 @@ public class translate : MonoBehaviour {
 					
 					
 					if(endlessTallguyControl.startGame && !endlessTallguyControl.isdead && !childplayer.GetComponent<endlessTallguyControl>().crash && !endlessTallguyControl.timeover && !childplayer.GetComponent<endlessTallguyControl>().boostbool){
-						player.Translate(Vector3.left * normalSpeed * Time.fixedDeltaTime);
+						player.Translate(Vector3.left * normalSpeed * Time.deltaTime);
 					}
 					if(endlessTallguyControl.startGame && !endlessTallguyControl.isdead && !childplayer.GetComponent<endlessTallguyControl>().crash && !endlessTallguyControl.timeover && childplayer.GetComponent<endlessTallguyControl>().boostbool){
-						player.Translate(Vector3.left * boostSpeed * Time.fixedDeltaTime);
+						player.Translate(Vector3.left * boostSpeed * Time.deltaTime);
 					}
 					
 					}

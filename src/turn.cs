@@ -81,7 +81,7 @@ public class turn : MonoBehaviour {
 					if(player.transform.position.x <= rightRange && player.transform.position.x >0.3f){
 						player.transform.Translate(dir * tiltSpeed);
 					}
-					else if(transform.position.x <=0.3f){
+					else if(player.transform.position.x <=0.3f){
 						if(dir.x < 0){
 							player.transform.Translate(dir * tiltSpeed);
 						}
@@ -99,9 +99,9 @@ public class turn : MonoBehaviour {
 					player.localEulerAngles = new Vector3(player.localEulerAngles.x, player.localEulerAngles.y, 
 					                                                       Mathf.LerpAngle(player.localEulerAngles.z, 354, 4 * Time.deltaTime));
 				}else{
-					// Eases back toward upright from this object's angle at 6 per second.
+					// Eases the model back toward upright from its own angle at 6 per second.
 					player.localEulerAngles = new Vector3(player.localEulerAngles.x, player.localEulerAngles.y, 
-					                                                       Mathf.LerpAngle(transform.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6));
+					                                                       Mathf.LerpAngle(player.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6));
 				}
 			}
 		}
@@ -160,7 +160,7 @@ public class turn : MonoBehaviour {
 					                                                       Mathf.LerpAngle(player.localEulerAngles.z, 354, 4 * Time.deltaTime));
 			}else{
 					player.localEulerAngles = new Vector3(player.localEulerAngles.x, player.localEulerAngles.y, 
-					                                                       Mathf.LerpAngle(transform.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6));
+					                                                       Mathf.LerpAngle(player.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6));
 			}
 			}
 		}

@@ -72,9 +72,8 @@ public class tutorialPowerScript : MonoBehaviour {
 				
 			}
 			
+			// Collecting it marks the tutorial as seen.
+			PlayerPrefs.SetInt("show", 1);
 		}
-		
-		// Runs on any trigger contact, not just the player, and marks the tutorial as seen.
-		PlayerPrefs.SetInt("show", 1);
 	}
 }

@@ -246,9 +246,9 @@ public class tutorialScript : MonoBehaviour {
 		}
 		if(script.tilt == 10)
 		{
-			// Scheduled again on every GUI event while the step stays 10, so several stop calls
-			// can queue up.
-			Invoke ("stop",2);
+			// Scheduled once while the step stays 10, though OnGUI runs on every GUI event.
+			if(!IsInvoking("stop"))
+				Invoke ("stop",2);
 		}
 		if(script.tilt == 3)
 		{

@@ -130,6 +130,7 @@ namespace UnityEngine
 		/// <summary>Calls the method by name after delay seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Pending(this, methodName, Engine.time + time));
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName);
+		public bool IsInvoking(string methodName) => Engine.invokes.Exists(p => p.target == this && p.method == methodName);
 
 		public Coroutine StartCoroutine(string methodName) =>
 			StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));

@@ -137,6 +137,7 @@ public class FatEndlessTests : GameTest
 		Run(0);
 		Until(() => Time.timeScale < 1, 800);
 		Assert.Equal(0.3f, Time.timeScale);
+		Until(() => Time.timeScale == 1 && Time.fixedDeltaTime == 0.02f, 400);
 		Until(() => Popups.Contains("+50") && Engine.Objects.Any(o => o.name == "thugRagdoll(Clone)"), 1200);
 		Assert.DoesNotContain(Engine.Objects, o => o.name == "walkingStraight1");
 		Until(() => Z > -45);

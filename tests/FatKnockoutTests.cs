@@ -267,6 +267,9 @@ public class FatKnockoutTests : GameTest
 		Assert.True(PlayerControl.carCrash);
 		Assert.True(Find("ragdoll").activeInHierarchy);
 		Assert.Equal(0.4f, Time.timeScale);
+		float z = Find("opponent1").transform.position.z;
+		Frames(10);
+		Assert.Equal(z + 10 * (60 + 50 + 35) * 0.008f, Find("opponent1").transform.position.z, 1);
 		Assert.Equal(Find("ragdoll").transform.FindChild("ragdoll_rigid"), Find("Main Camera").GetComponent<MotorCamera>().target);
 		Until(() => styleGui.gameMode == "GameOver", 260);
 		Assert.True(Shows("texture lifeEndtexture 416 158.4 512 82.76"));
@@ -281,6 +284,10 @@ public class FatKnockoutTests : GameTest
 	{
 		Race(1);
 		Until(() => styleGui.gameMode == "LevelComplete");
+		Assert.Equal(2, rider.transform.localScale.x);
+		float target = Find("leftTarget").transform.position.z;
+		Frames(20);
+		Assert.Equal(target, Find("leftTarget").transform.position.z);
 		Assert.True(Shows("texture lapclearDialog 128 134 1024 452"));
 		Assert.True(Shows("label \"4/6\" 844.8 288"));
 		Touch(934.4f, 395);

@@ -138,7 +138,8 @@ public class HeavyKnockoutTests : GameTest
 		Assert.True(Shows("guitexture healthbar1 0.5 0.92"));
 		Frames(60);
 		Assert.Equal(1, tallguyControls.attackCount);
-		Until(() => control.crash, 1000);
+		bool punched = false;
+		Until(() => (punched |= Engine.PlayingClip(Rival("opponent3").animation) == "punch") && control.crash, 1000);
 		Assert.Equal(3, tallguyControls.attackCount);
 		Assert.Equal("survive", Engine.PlayingClip(rider.animation));
 		Assert.True(knockoutMovement.rightplayerCrashed);
@@ -210,6 +211,9 @@ public class HeavyKnockoutTests : GameTest
 		Assert.True(Find("ragdoll").activeInHierarchy);
 		Assert.False(rider.transform.FindChild("biker-v3").gameObject.activeInHierarchy);
 		Assert.Equal(0.5f, Time.timeScale);
+		float rivalZ = Rival("opponent2").transform.position.z;
+		Frames(10);
+		Assert.Equal(rivalZ + 10 * (60 + 35) * 0.01f, Rival("opponent2").transform.position.z, 1);
 		Until(() => graphicsStyle.gameMode == "GameOver", 220);
 		Assert.True(Shows("texture lifeEndtexture 416 180 448 72.42"));
 		Touch(448, 395);
@@ -223,6 +227,7 @@ public class HeavyKnockoutTests : GameTest
 	{
 		Race(1);
 		Until(() => graphicsStyle.gameMode == "LevelComplete");
+		Assert.Contains("score\tint\t" + tallguyControls.score, Saved);
 		Assert.True(Shows("texture lapclearDialog 128 134 1024 452"));
 		Assert.True(Shows("label \"4/6\" 844.8 288"));
 		Touch(934.4f, 395);

@@ -34,7 +34,7 @@ public class TutorialTests : GameTest
 			else Engine.Frame();
 			return Application.loadedLevelName != "heavybikeGame";
 		}, 3000);
-		Assert.Equal(new[] { "0", "4 paused", "4", "7", "6 paused", "6", "7", "11", "11 paused", "11", "3", "10", "12 paused", "12", "17 paused", "17", "17 paused", "13",
+		Assert.Equal(new[] { "0", "4 paused", "4", "7", "6 paused", "6", "7", "11", "11 paused", "11", "3", "10", "12 paused", "12", "17 paused", "17", "13",
 			"21", "22 paused", "22", "35", "36 paused", "36", "7", "14 paused", "16 paused" }, seen);
 		Assert.Contains("texture stuntPickup 448 216 384 40.06", screens[4]);
 		Assert.Contains(screens[11], s => s.StartsWith("texture kickOppo 448 216 384 67.08"));
