@@ -223,12 +223,7 @@ public class FatEndlessTests : GameTest
 		Run(0);
 		Touch(1222.4f, 60.8f);
 		Assert.Equal("Pause", endlessmodeGraphics.gameMode);
-		float z = Z;
-		Frames(20);
-		Assert.Equal(z, Z);
-		Touch(934.4f, 395);
-		Frames(5);
-		Assert.True(Z > z);
+		HeldUntilResume();
 		Engine.Key(KeyCode.Escape);
 		Frames(1);
 		Touch(345.6f, 395);

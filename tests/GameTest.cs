@@ -70,6 +70,17 @@ public abstract class GameTest : IDisposable
 	protected static void Touch(float x, float y) { Engine.Touch(x, y); Engine.Frame(); }
 	protected static void Click(float x, float y) { Engine.Click(x, y); Engine.Frame(); }
 
+	/// <summary>While paused the rider stays put; the resume button lets him ride on.</summary>
+	protected void HeldUntilResume()
+	{
+		float z = Z;
+		Frames(20);
+		Assert.Equal(z, Z);
+		Touch(934.4f, 395);
+		Frames(5);
+		Assert.True(Z > z);
+	}
+
 	/// <summary>Escape pauses and holds the rider, resume rides on, and the pause button's menu
 	/// goes back to the shop; gameMode reads the scene's GUI script.</summary>
 	protected void PauseResumeAndMenu(Func<string> gameMode)
@@ -77,12 +88,7 @@ public abstract class GameTest : IDisposable
 		Engine.Key(KeyCode.Escape);
 		Frames(1);
 		Assert.Equal("Pause", gameMode());
-		float z = Z;
-		Frames(20);
-		Assert.Equal(z, Z);
-		Touch(934.4f, 395);
-		Frames(5);
-		Assert.True(Z > z);
+		HeldUntilResume();
 		Touch(1222.4f, 60.8f);
 		Touch(640, 395);
 		Frames(1);
