@@ -245,7 +245,7 @@ public class PlayerControl : MonoBehaviour
 		// the race engine source.
 		if(PlayerPrefs.GetInt("SoundOff")==0)
 		{
-			audioSource = (AudioSource)GetComponent(typeof(AudioSource));
+			audioSource = GetComponent<AudioSource>();
 			audio.playOnAwake = true;
 			audio.Play();
 		}
@@ -551,12 +551,12 @@ public class PlayerControl : MonoBehaviour
 				}
 				if(hover)
 				{
-				script.staminaBar = Resources.Load<Texture2D>("staminabr-Green_BG") as Texture2D;
+				script.staminaBar = Resources.Load<Texture2D>("staminabr-Green_BG");
 			
 				}
 				else
 				{
-					script.staminaBar = Resources.Load<Texture2D>("staminabr-red_BG") as Texture2D;
+					script.staminaBar = Resources.Load<Texture2D>("staminabr-red_BG");
 				
 				}
 			}
@@ -649,64 +649,64 @@ public class PlayerControl : MonoBehaviour
 	{
 		if(script.staminaBar.name.Equals("stamina (16)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (15)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (15)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (15)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (14)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (14)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (14)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (13)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (13)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (13)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (12)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (12)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (12)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D> ("stamina (11)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D> ("stamina (11)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (11)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (10)") as Texture2D; 
+			script.staminaBar = Resources.Load<Texture2D>("stamina (10)"); 
 		}
 		else if(script.staminaBar.name.Equals("stamina (10)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D> ("stamina (9)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D> ("stamina (9)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (9)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (8)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (8)");
 		}
 
 		else if(script.staminaBar.name.Equals("stamina (8)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (7)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (7)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (7)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (6)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (6)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (6)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (5)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (5)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (5)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (4)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (4)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (4)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (3)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (3)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (3)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (2)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (2)");
 		}
 		else if(script.staminaBar.name.Equals("stamina (2)"))
 		{
-			script.staminaBar = Resources.Load<Texture2D>("stamina (1)") as Texture2D;
+			script.staminaBar = Resources.Load<Texture2D>("stamina (1)");
 		}
 	}
 

@@ -19,7 +19,7 @@ public class bikeselectionTrack : MonoBehaviour {
 		instantiate = true;
 		// The first piece lands at z = 43.005 + 620.797 = 663.802, and its marker at 1163.802.
 		endPoint = endPoint +other;
-		Instantiate ((GameObject)Track.GetValue(0),new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
+		Instantiate (Track[0],new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
 		trackBool = !trackBool;
 		Instantiate (TimeFinishLine, new Vector3 (-114.3209f, 0.05f, endPoint+500f), Quaternion.identity);
 	}
@@ -31,11 +31,11 @@ public class bikeselectionTrack : MonoBehaviour {
 			endPoint = col.gameObject.transform.position.z + 562f;
 			if(trackBool == true)
 			{
-				Instantiate ((GameObject)Track.GetValue(temp),new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
+				Instantiate (Track[temp],new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
 			}
 			else if(trackBool != true)
 			{
-				Instantiate ((GameObject)Track.GetValue(temp),new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
+				Instantiate (Track[temp],new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
 			}
 			trackBool = !trackBool;
 			Instantiate (TimeFinishLine, new Vector3 (-114.3209f, 0.05f, endPoint+500f), Quaternion.identity);

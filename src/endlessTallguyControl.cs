@@ -93,7 +93,7 @@ public class endlessTallguyControl : MonoBehaviour {
 
 	void soundOn(){
 				if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-					audioSource = (AudioSource)GetComponent (typeof(AudioSource));
+					audioSource = GetComponent<AudioSource>();
 					audio.playOnAwake = true;
 					audio.Play ();
 					audio.enabled = true;
@@ -195,7 +195,7 @@ public class endlessTallguyControl : MonoBehaviour {
 					Destroy (ragdoll.gameObject);
 					crash = false;
 					isdead = false;
-					staminaBarCounter = (int)endlessmodeGraphics.INITIAL_HEALTH;
+					staminaBarCounter = endlessmodeGraphics.INITIAL_HEALTH;
 					player.FindChild ("biker-v3").gameObject.SetActive (true);
 					attackCount = 0;
 					counter = 0;

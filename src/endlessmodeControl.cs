@@ -216,7 +216,7 @@ public class endlessmodeControl : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("SoundOff")==0)
 		{
-			audioSource=(AudioSource)GetComponent(typeof(AudioSource));
+			audioSource=GetComponent<AudioSource>();
 			audio.playOnAwake=true;
 			audio.Play();
 			audio.enabled=true;

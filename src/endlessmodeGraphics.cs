@@ -261,8 +261,8 @@ public class endlessmodeGraphics: MonoBehaviour
 						// flag is just cleared.
 						if (endlessmodeControl.score >= 1000 && endlessmodeControl.staminaBarCounter == 0) {
 							UnityEngine.Time.timeScale = 1;
-							endlessmodeControl.staminaBarCounter = (int)INITIAL_HEALTH;
-							MAX_HEALTH = (int)INITIAL_HEALTH;
+							endlessmodeControl.staminaBarCounter = INITIAL_HEALTH;
+							MAX_HEALTH = INITIAL_HEALTH;
 							endlessmodeControl.score -= 1000;
 							staminaBar = (Texture2D)Resources.Load ("staminabr-Green_BG");
 						} 
@@ -274,8 +274,8 @@ public class endlessmodeGraphics: MonoBehaviour
 						endlessTallguyControl.emptyStamina=false;
 						if (endlessTallguyControl.score >= 1000 && endlessTallguyControl.staminaBarCounter == 0) {
 							UnityEngine.Time.timeScale = 1;
-							endlessTallguyControl.staminaBarCounter = (int)INITIAL_HEALTH;
-							MAX_HEALTH = (int)INITIAL_HEALTH;
+							endlessTallguyControl.staminaBarCounter = INITIAL_HEALTH;
+							MAX_HEALTH = INITIAL_HEALTH;
 							endlessTallguyControl.score -= 1000;
 							staminaBar = (Texture2D)Resources.Load ("staminabr-Green_BG");
 						}
@@ -364,15 +364,15 @@ public class endlessmodeGraphics: MonoBehaviour
 				if (showTutorial == 1) {
 					GUI.enabled = true;
 				} else if (showTutorial == 0 && levelID == 1) {
-					if(((Transform)GameObject.Find("Player").transform.root).GetComponent<translate> ().tilt==14) {
+					if(GameObject.Find("Player").transform.root.GetComponent<translate> ().tilt==14) {
 						GUI.enabled = true;
-					}else if(((Transform)GameObject.Find("Player").transform.root).GetComponent<translate> ().tilt!=14) {
+					}else if(GameObject.Find("Player").transform.root.GetComponent<translate> ().tilt!=14) {
 						GUI.enabled = false;
 					}
 				}
 				if (GUI.Button (pausePosBtn, string.Empty, pauseStyle)) {
 					if (showTutorial == 0) {
-						((Transform)GameObject.Find ("Player").transform.root).GetComponent<translate> ().tilt = 16;
+						GameObject.Find("Player").transform.root.GetComponent<translate> ().tilt = 16;
 					}
 					audio.PlayOneShot (clickSound);
 					if (pauseadd) {
@@ -727,7 +727,7 @@ public class endlessmodeGraphics: MonoBehaviour
 			// Continuing restores all lives and full stamina. The camera is pointed back at the
 			// player, and the controllers are told to resume.
 			chances = 3;
-			MAX_HEALTH = (int)INITIAL_HEALTH;
+			MAX_HEALTH = INITIAL_HEALTH;
 			if (levelID == 1) {
 				GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target = player;
 				GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().player = player;

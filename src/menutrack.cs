@@ -28,7 +28,7 @@ public class menutrack : MonoBehaviour {
 		// endPoint is the z of the newest piece and grows by other per piece: 35.25512 + 520.797 =
 		// 556.05212 here, then 1076.84912 after the first crossing.
 		endPoint = endPoint + other;
-		SecondTrack = (GameObject)Instantiate((GameObject)Track.GetValue(0), new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+		SecondTrack = (GameObject)Instantiate(Track[0], new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 		trackBool = !trackBool;
 		
 		Instantiate(TimeFinishLine, new Vector3(1748.389f, -290.0085f,endPoint + 100f), Quaternion.identity);
@@ -46,13 +46,13 @@ public class menutrack : MonoBehaviour {
 			if(trackBool)
 			{
 				Destroy(SecondTrack);
-				SecondTrack = (GameObject)Instantiate((GameObject)Track.GetValue(Num), new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+				SecondTrack = (GameObject)Instantiate(Track[Num], new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 				
 			}
 			else
 			{
 				Destroy(FirstTrack);
-				FirstTrack = (GameObject)Instantiate((GameObject)Track.GetValue(Num), new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+				FirstTrack = (GameObject)Instantiate(Track[Num], new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 			}
 			trackBool =  !trackBool;
 			Instantiate(TimeFinishLine, new Vector3(1748.389f, -290.0085f,endPoint + 100f), Quaternion.identity);

@@ -28,7 +28,7 @@ public static float distance;
 /// </summary>
 void soundOn(){
 	if(PlayerPrefs.GetInt("SoundOff") == 0){
-	audioSource =(AudioSource)GetComponent(typeof(AudioSource));
+	audioSource =GetComponent<AudioSource>();
 	audio.playOnAwake = true;
 	audio.enabled = true;
 	raceSound.audio.enabled = true;
@@ -57,7 +57,7 @@ else{
 	countonce= true;
 	scoreOnce = true;
 		stuntScore = true;
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		carCrash = lost = false;
 		lapcompleted = false;

@@ -80,7 +80,7 @@ public class trackEndless : MonoBehaviour {
 
 		// Integer Random.Range excludes the upper bound, so only Track[0..2] are picked here.
 		i = Random.Range(0,3);
-			GameObject game = (GameObject)Track.GetValue(i);
+			GameObject game = Track[i];
 			game.transform.position = new Vector3(position.x, position.y, endPoint);
 			tunnel = true;
 
@@ -205,7 +205,7 @@ public class trackEndless : MonoBehaviour {
 						// always take turns.
 						if(!tunnel) {
 							i = Random.Range(0,3);
-							GameObject game = (GameObject)Track.GetValue(i);
+							GameObject game = Track[i];
 							game.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
@@ -249,7 +249,7 @@ public class trackEndless : MonoBehaviour {
 						int i;
 						if(!tunnel) {
 							i = Random.Range(0,3);
-							GameObject game = (GameObject)Track.GetValue(i);
+							GameObject game = Track[i];
 							game.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
@@ -286,7 +286,7 @@ public class trackEndless : MonoBehaviour {
 						int i;
 						if(!tunnel) {
 							i = Random.Range(0,3);
-							GameObject game = (GameObject)Track.GetValue(i);
+							GameObject game = Track[i];
 							game.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
@@ -337,7 +337,7 @@ public class trackEndless : MonoBehaviour {
 							int i;
 							if(!tunnel) {
 								i = Random.Range(0,3);
-								GameObject game = (GameObject)Track.GetValue(i);
+								GameObject game = Track[i];
 								game.transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel=!tunnel;
 							}

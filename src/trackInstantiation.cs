@@ -63,7 +63,7 @@ public class trackInstantiation : MonoBehaviour {
 				// k is 0–2, so Track[3] is never chosen.
 				int k = Random.Range(0,3);
 				endPoint +=other;
-			Instantiate ((GameObject)Track.GetValue(k),new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+			Instantiate (Track[k],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 		}
 		endPoint+=other;
 		// Level 1 example: endPoint = 543.4663 + 7×638.875 = 5015.5913, so distance = 105.705 +

@@ -67,7 +67,7 @@ public class tracks : MonoBehaviour {
 			}
 			// Level 1 example: segments land at z 1096.05212 and 2156.84912.
 			endPoint +=other;
-			Instantiate ((GameObject)Track.GetValue(k),new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+			Instantiate (Track[k],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 		}
 		
 	}

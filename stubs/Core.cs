@@ -107,7 +107,6 @@ namespace UnityEngine
 		public bool active { get => go.activeInHierarchy; set => go.SetActive(value); }
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 
 		public AudioSource audio => go.audio;
 		public Animation animation => go.animation;
