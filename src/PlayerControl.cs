@@ -231,8 +231,8 @@ public class PlayerControl : MonoBehaviour
 			biker =PlayerPrefs.GetString("bikerMesh");
 			bike =PlayerPrefs.GetString("bikeMesh");
 
-			transform.FindChild("biker_fat-01").transform.renderer.material.mainTexture = (Resources.Load(biker) as Texture);
-			transform.FindChild("bike_body").transform.renderer.material.mainTexture = (Resources.Load(bike) as Texture);
+			transform.FindChild("biker_fat-01").transform.renderer.material.mainTexture = Resources.Load(biker) as Texture;
+			transform.FindChild("bike_body").transform.renderer.material.mainTexture = Resources.Load(bike) as Texture;
 		player.animation[punch.name].speed = 2f;
 		player.animation[attack.name].speed=2f;
 		}
@@ -386,7 +386,7 @@ public class PlayerControl : MonoBehaviour
 			// The race clip is restarted every physics step while no other state owns the
 			// animation. Any new state that plays its own clip must be added to this condition, or
 			// this call will cut that clip off.
-			if(startGame && !unstability && !lapCompletebool && !crash && !isdead && !isAttacking && !isStunting&& !isdead &&!transform.GetComponent<knockoutMovement>().playingAnim)
+			if(startGame && !unstability && !lapCompletebool && !crash && !isdead && !isAttacking && !isStunting &&!transform.GetComponent<knockoutMovement>().playingAnim)
 			{
 				player.animation.Play(race.name,PlayMode.StopAll);
 				audio.Pause();
@@ -984,11 +984,11 @@ public class PlayerControl : MonoBehaviour
 				bop.size = new Vector3(1.29f,bop.size.y,bop.size.z);
 				
 				player.animation.Play(death.name,PlayMode.StopAll);
-				ragdoll.FindChild("biker_fat-01").transform.renderer.material.mainTexture = (Resources.Load(biker) as Texture);
+				ragdoll.FindChild("biker_fat-01").transform.renderer.material.mainTexture = Resources.Load(biker) as Texture;
 				ragdoll.active =true;
 				// The ragdoll is placed 1 unit above its current height, at the rider's z, and
 				// launched forward along z.
-				ragdoll.position = new Vector3(ragdoll.position.x, ragdoll.position.y +1f, (player.position.z));
+				ragdoll.position = new Vector3(ragdoll.position.x, ragdoll.position.y +1f, player.position.z);
 				ragdoll_rigid.rigidbody.velocity = new Vector3(0, 0, 80);
 				ragdoll_rigid.rigidbody.AddForce(new Vector3(0,0,80),ForceMode.Force);
 				GameObject.Find("Main Camera").GetComponent<MotorCamera>().target = ragdoll_rigid;

@@ -772,10 +772,10 @@ public class bikeSelection : MonoBehaviour {
 			labels.fontSize=Convert.ToInt32 (Screen.width * 0.02f);		
 			GUI.DrawTexture(new Rect(Screen.width*0.78f,Screen.height*0.028f,Screen.width*0.2f,Screen.width*0.2f*112/450),scorebar);
 			GUI.DrawTexture(new Rect(Screen.width*0.02f,Screen.height*0.028f,Screen.width*0.2f,Screen.width*0.2f*104/446),scorebarFlipped);
-			GUI.Label (new Rect (Screen.width * 0.87f, Screen.height * 0.047f, Screen.width * 0.1f, Screen.width * 0.1f), "" + cash.ToString (),labels);
+			GUI.Label (new Rect (Screen.width * 0.87f, Screen.height * 0.047f, Screen.width * 0.1f, Screen.width * 0.1f), cash.ToString (),labels);
 			// bikeCount 1 and 2 show "Free"; their price is 0, which also matches this branch.
 			if (bikeCount > 2) {
-				GUI.Label (new Rect (Screen.width * 0.11f, Screen.height * 0.047f, Screen.width * 0.1f, Screen.width * 0.1f), "" + price.ToString (),labels);
+				GUI.Label (new Rect (Screen.width * 0.11f, Screen.height * 0.047f, Screen.width * 0.1f, Screen.width * 0.1f), price.ToString (),labels);
 			} else {
 				GUI.Label (new Rect (Screen.width * 0.11f, Screen.height * 0.047f, Screen.width * 0.1f, Screen.width * 0.1f), "Free ",labels);
 			}

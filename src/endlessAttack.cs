@@ -26,7 +26,7 @@ public class endlessAttack : MonoBehaviour {
 		countonce=true;
 		playOnce = true;
 		Player = GameObject.FindGameObjectWithTag ("Player").transform;
-		(healthBar.transform.renderer.material.mainTexture) = new13;
+		healthBar.transform.renderer.material.mainTexture = new13;
 	}
 		void Update () {
 
@@ -103,6 +103,6 @@ public class endlessAttack : MonoBehaviour {
 
 		playOnce = true;
 		itself.animation.Play(race.name,PlayMode.StopAll);
-		(healthBar.transform.renderer.material.mainTexture) = new13;
+		healthBar.transform.renderer.material.mainTexture = new13;
 	}
 }

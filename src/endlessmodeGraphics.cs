@@ -323,7 +323,7 @@ public class endlessmodeGraphics: MonoBehaviour
 				string scoreString = null;
 				if (Application.loadedLevelName.Equals ("heavybikeGame")) {
 					distance = (int)endlessTallguyControl.distance;
-						scoreString = (endlessTallguyControl.score).ToString ();
+						scoreString = endlessTallguyControl.score.ToString ();
 					
 					if (levels == 1) {
 						
@@ -334,13 +334,13 @@ public class endlessmodeGraphics: MonoBehaviour
 						secs = (int)timer % 60; 
 						mins = ((int)timer) / 60;
 						textTime = string.Format ("{0:00} : {1:00}", mins, secs);
-						GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime.ToString (), labels);
+						GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime, labels);
 						
 					}
 				} else
 					if (Application.loadedLevelName.Equals ("endlessMode")) {
 						distance = (int)endlessmodeControl.distance;
-							scoreString = (endlessmodeControl.score).ToString ();
+							scoreString = endlessmodeControl.score.ToString ();
 						
 						if (levels == 1) {
 							
@@ -349,11 +349,11 @@ public class endlessmodeGraphics: MonoBehaviour
 							secs = (int)timer % 60; 
 							mins = ((int)timer) / 60;
 							textTime = string.Format ("{0:00} : {1:00}", mins, secs);
-							GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime.ToString (), labels);
+							GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime, labels);
 						}
 					}
 				
-				string textDist = (distance).ToString ();
+				string textDist = distance.ToString ();
 				
 				GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height*0.125f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textDist, labels);
 				

@@ -256,11 +256,8 @@ public class graphicsStyle : MonoBehaviour {
 					
 				}
 			
-				int j= (int)tallguyControls.distance;
-				string s3 = j.ToString();
-				GUI.Label(new Rect(Screen.width*.02f,Screen.height*.125f,Screen.width*.05f,Screen.width*.05f),s3,labels); 
-				string s2=""+tallguyControls.score; 
-				GUI.Label(new Rect(Screen.width*.02f,Screen.height*.045f,Screen.width*.05f,Screen.width*.05f),s2,labels); 
+				GUI.Label(new Rect(Screen.width*.02f,Screen.height*.125f,Screen.width*.05f,Screen.width*.05f),((int)tallguyControls.distance).ToString(),labels); 
+				GUI.Label(new Rect(Screen.width*.02f,Screen.height*.045f,Screen.width*.05f,Screen.width*.05f),""+tallguyControls.score,labels); 
 				GUI.EndGroup();
 				
 		}

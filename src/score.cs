@@ -135,11 +135,9 @@ public class score : MonoBehaviour {
 						}
 						
 						
-						// The first two assignments are overwritten. The target ends up as child
-						// index 1 of the root, so the root needs at least two children.
-						oppo = col .gameObject;						
-						oppo = col.transform.root.gameObject;
-						oppo = oppo.transform.GetChild(1).gameObject;						
+						// The target is child index 1 of the hit object's root, so the root needs at
+						// least two children.
+						oppo = col.transform.root.GetChild(1).gameObject;						
 						// The crashed flag is read 0.75 s after the hit, not at the moment of
 						// contact.
 						Invoke("crashed", 0.75f);
@@ -170,9 +168,7 @@ public class score : MonoBehaviour {
 						endlessTallguyControl.playAnimationOnce = false;
 					}
 					
-					oppo = col .gameObject;						
-					oppo = col.transform.root.gameObject;
-					oppo = oppo.transform.GetChild(1).gameObject;						
+					oppo = col.transform.root.GetChild(1).gameObject;						
 					// crashed1 finds the component by the opponent's name.
 					Invoke("crashed1", 0.75f);
 						

@@ -127,11 +127,9 @@ public class scoreOnAttack : MonoBehaviour {
 					}
 					
 					
-					// The first two assignments are overwritten. The opponent is child index 1 of
-					// the hit object's root, so that root needs at least two children.
-					oppo = col .gameObject;						
-					oppo = col.transform.root.gameObject;
-					oppo = oppo.transform.GetChild(1).gameObject;						
+					// The opponent is child index 1 of the hit object's root, so that root needs
+					// at least two children.
+					oppo = col.transform.root.GetChild(1).gameObject;						
 					// The crashed flag is read 0.75 s after the hit, not at contact.
 					Invoke("crashed", 0.75f);						
 				}
@@ -159,11 +157,8 @@ public class scoreOnAttack : MonoBehaviour {
 					endlessmodeControl.soundOnce = false;
 					
 					
-					// The opponent is child index 1 of the hit object's root; the earlier
-					// assignments are replaced.
-					oppo = col .gameObject;						
-					oppo = col.transform.root.gameObject;
-					oppo = oppo.transform.GetChild(1).gameObject;						
+					// The opponent is child index 1 of the hit object's root.
+					oppo = col.transform.root.GetChild(1).gameObject;						
 					// crashed1 reads the flag 0.75 s later, picking the component by the
 					// opponent's name.
 					Invoke("crashed1", 0.75f);

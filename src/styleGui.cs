@@ -209,11 +209,11 @@ public class styleGui : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("SoundOff") == 0)
         	{
-            		audio.GetComponent<AudioSource>().enabled = true;
+            		audio.enabled = true;
         	}
         	else
         	{
-            	audio.GetComponent<AudioSource>().enabled = false;
+            	audio.enabled = false;
         	}
 		_lastframetime = Time.realtimeSinceStartup;
     }
@@ -326,13 +326,8 @@ public class styleGui : MonoBehaviour {
 			
 				
 				
-				int temp1  =(int) PlayerControl.distance;
-				
-				string temp2=temp1+string.Empty;
-				
-				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), temp2,labels);
-				string temp1_ = PlayerControl.score.ToString();
-				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f),temp1_,labels);
+				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), ((int)PlayerControl.distance).ToString(),labels);
+				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f),PlayerControl.score.ToString(),labels);
                 		GUI.EndGroup();
 				
                 		
@@ -489,7 +484,7 @@ public class styleGui : MonoBehaviour {
 			
 			if( PlayerPrefs.GetInt("SoundOff") == 0 )
 					{
-						audio.GetComponent<AudioSource>().enabled = false;
+						audio.enabled = false;
 					}
 			
 			GUI.BeginGroup(grpRect);
@@ -573,7 +568,7 @@ public class styleGui : MonoBehaviour {
 				if( PlayerPrefs.GetInt("SoundOff") == 0 )
 					{
 						AudioListener.volume = 0f;
-						audio.GetComponent<AudioSource>().enabled = false;
+						audio.enabled = false;
 					}
 						
 			GUI.BeginGroup(grpRect);
@@ -953,11 +948,9 @@ public class styleGui : MonoBehaviour {
 	}
 	int GetFontSize(int Ratio)
 	{
-		int size=0;	
 		// Integer division, so the result is rounded down. Example: a short side of 720 with Ratio
 		// 20 gives 36.
-		size =Mathf.Min(Screen.width, Screen.height) /Ratio;
-		return size;
+		return Mathf.Min(Screen.width, Screen.height) /Ratio;
 	}
 		
 	void gameoverstatus()

@@ -46,7 +46,6 @@ public class trackEndless : MonoBehaviour {
 		timerValue=50;
 		// endPoint starts one segment ahead: 35.25512 + 1060.797 = 1096.05212.
 		endPoint+=other;
-		int i=2;
 		firstTrigger=true;
 
 		if(Application.loadedLevelName.Equals("heavybikeGame")) {
@@ -79,9 +78,7 @@ public class trackEndless : MonoBehaviour {
 		trackBool = !trackBool;
 
 		// Integer Random.Range excludes the upper bound, so only Track[0..2] are picked here.
-		i = Random.Range(0,3);
-			GameObject game = Track[i];
-			game.transform.position = new Vector3(position.x, position.y, endPoint);
+		Track[Random.Range(0,3)].transform.position = new Vector3(position.x, position.y, endPoint);
 			tunnel = true;
 
 		startTimer = false;
@@ -200,17 +197,13 @@ public class trackEndless : MonoBehaviour {
 							}
 							timer = timer +timerValue;
 						endPoint +=other;
-						int i;
 						// tunnel alternates a random segment with FirstTrack, so the two kinds
 						// always take turns.
 						if(!tunnel) {
-							i = Random.Range(0,3);
-							GameObject game = Track[i];
-							game.transform.position = new Vector3(position.x, position.y, endPoint);
+							Track[Random.Range(0,3)].transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
 						else if(tunnel) {
-							i = 4;
 							FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel = !tunnel;
 						}
@@ -246,15 +239,11 @@ public class trackEndless : MonoBehaviour {
 					if(level == 0) {
 						checkPoints++;
 						endPoint +=other;
-						int i;
 						if(!tunnel) {
-							i = Random.Range(0,3);
-							GameObject game = Track[i];
-							game.transform.position = new Vector3(position.x, position.y, endPoint);
+							Track[Random.Range(0,3)].transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
 						else if(tunnel) {
-							i = 4;
 							FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel = !tunnel;
 						}
@@ -283,15 +272,11 @@ public class trackEndless : MonoBehaviour {
 					if(instantiate) {
 						checkPoints++;
 						endPoint +=other;
-						int i;
 						if(!tunnel) {
-							i = Random.Range(0,3);
-							GameObject game = Track[i];
-							game.transform.position = new Vector3(position.x, position.y, endPoint);
+							Track[Random.Range(0,3)].transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel=!tunnel;
 						}
 						else if(tunnel) {
-							i = 4;
 							FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel = !tunnel;
 						}
@@ -334,15 +319,11 @@ public class trackEndless : MonoBehaviour {
 							}
 							timer = timer +timerValue;
 							endPoint +=other;
-							int i;
 							if(!tunnel) {
-								i = Random.Range(0,3);
-								GameObject game = Track[i];
-								game.transform.position = new Vector3(position.x, position.y, endPoint);
+								Track[Random.Range(0,3)].transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel=!tunnel;
 							}
 							else if(tunnel) {
-								i = 4;
 								FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel = !tunnel;
 							}
