@@ -166,7 +166,7 @@ public class PlayerControl : MonoBehaviour
 			script= GameObject.Find("graphics").GetComponent<styleGui>();
 			// Keeps the device screen from dimming or sleeping during play, since a race may go a
 			// long time without a touch.
-			Screen.sleepTimeout = -1;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			
 			leftAttackbool=false;		
 			 // The stamina bar's touch area keeps the bar art's 45:464 width-to-height ratio at

@@ -21,7 +21,7 @@ public class bikeselectionTrack : MonoBehaviour {
 		endPoint = endPoint +other;
 		Instantiate (Track[0],new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
 		trackBool = !trackBool;
-		Instantiate (TimeFinishLine, new Vector3 (-114.3209f, 0.05f, endPoint+500f), Quaternion.identity);
+		Instantiate (TimeFinishLine, new Vector3 (position.x, 0.05f, endPoint+500f), Quaternion.identity);
 	}
 	void OnTriggerExit(Collider col)
 	{
@@ -38,7 +38,7 @@ public class bikeselectionTrack : MonoBehaviour {
 				Instantiate (Track[temp],new Vector3 (position.x, position.y, endPoint), Quaternion.identity);
 			}
 			trackBool = !trackBool;
-			Instantiate (TimeFinishLine, new Vector3 (-114.3209f, 0.05f, endPoint+500f), Quaternion.identity);
+			Instantiate (TimeFinishLine, new Vector3 (position.x, 0.05f, endPoint+500f), Quaternion.identity);
 			instantiate = false;
 			Invoke("setting", 5f);
 		}

@@ -35,7 +35,7 @@ public class boostercollision : MonoBehaviour
         moveOnce = true;
         xAxisLanes[0] = 6.174322f;       //right lane
         xAxisLanes[1] = 2.718078f;       //center lane
-        xAxisLanes[2] = -0.38569f;       //leftm lane
+        xAxisLanes[2] = -0.38569f;       //left lane
         xAxisLanes[3] = 4f;              //boostPickup lane
 
         // Tutorial placement: stunt (400 back) is reached before boost (350 back), both in fixed
@@ -44,7 +44,7 @@ public class boostercollision : MonoBehaviour
         {
             if (transform.name.Contains("stunt"))
             {
-                transform.position = new Vector3(6.174322f, 1.3f, transform.position.z - 400f);
+                transform.position = new Vector3(xAxisLanes[0], 1.3f, transform.position.z - 400f);
             }
 
             if (transform.name.Contains("boost pickup"))
@@ -99,7 +99,7 @@ public class boostercollision : MonoBehaviour
         {
             if (transform.name.Contains("life"))
             {
-                transform.position = new Vector3(-0.38569f, 1.3f, player.position.z + 50f);
+                transform.position = new Vector3(xAxisLanes[2], 1.3f, player.position.z + 50f);
                 tutorialScript.lifebar = false;
             }
         }

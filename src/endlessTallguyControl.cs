@@ -123,7 +123,7 @@ public class endlessTallguyControl : MonoBehaviour {
 		levels = PlayerPrefs.GetInt ("levels");
 		timeover = false;
 		lifeEnd = false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		skipClicked = false;
 		startGame = false;
 		stuntCount = 0;

@@ -154,7 +154,7 @@ public class endlessmodeControl : MonoBehaviour
 
 		
 		
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		leftAttackbool = false;
 		leftPunchbool = false;
 		

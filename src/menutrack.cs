@@ -31,7 +31,7 @@ public class menutrack : MonoBehaviour {
 		SecondTrack = (GameObject)Instantiate(Track[0], new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 		trackBool = !trackBool;
 		
-		Instantiate(TimeFinishLine, new Vector3(1748.389f, -290.0085f,endPoint + 100f), Quaternion.identity);
+		Instantiate(TimeFinishLine, new Vector3(position.x, position.y,endPoint + 100f), Quaternion.identity);
 		
 	}
 	
@@ -55,7 +55,7 @@ public class menutrack : MonoBehaviour {
 				FirstTrack = (GameObject)Instantiate(Track[Num], new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 			}
 			trackBool =  !trackBool;
-			Instantiate(TimeFinishLine, new Vector3(1748.389f, -290.0085f,endPoint + 100f), Quaternion.identity);
+			Instantiate(TimeFinishLine, new Vector3(position.x, position.y,endPoint + 100f), Quaternion.identity);
 			// Ignores further crossings until setting runs 5 seconds later.
 			instantiate  = false;
 			Invoke("setting",5);

@@ -59,12 +59,12 @@ public class trackEndless : MonoBehaviour {
 
 			// Timed mode puts a visible marker 1000 behind endPoint (about 96.05); otherwise it
 			// sits 95 past and is hidden.
-			previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(2.46643f,-0.5876374f,endPoint-1000),Quaternion.identity);
+			previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(position.x,-0.5876374f,endPoint-1000),Quaternion.identity);
 			previousTime.transform.Rotate (0,90,0);
 			previousTime.renderer.enabled=true;
 		}
 		else {
-			previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(2.46643f,-0.5876374f,endPoint+95),Quaternion.identity);
+			previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(position.x,-0.5876374f,endPoint+95),Quaternion.identity);
 			previousTime.transform.Rotate (0,90,0);
 			previousTime.renderer.enabled=false;
 		}
@@ -207,7 +207,7 @@ public class trackEndless : MonoBehaviour {
 							FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel = !tunnel;
 						}
-						previousTime.transform.position = new Vector3(2.46643f,-0.5876374f,endPoint +150 );
+						previousTime.transform.position = new Vector3(position.x,-0.5876374f,endPoint +150 );
 						Invoke ("setting",2.5f );
 						 }
 					} else if (firstTrigger){
@@ -218,7 +218,7 @@ public class trackEndless : MonoBehaviour {
 							}
 							timer = timer + timerValue;
 						}
-						previousTime.transform.position = new Vector3(2.46643f,-0.5876374f,endPoint + 95 );
+						previousTime.transform.position = new Vector3(position.x,-0.5876374f,endPoint + 95 );
 						firstTrigger = false;
 						Invoke ("setting",2.5f );
 					}
@@ -248,7 +248,7 @@ public class trackEndless : MonoBehaviour {
 							tunnel = !tunnel;
 						}
 						Destroy(previousTime);
-						previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(2.46643f,-0.5876374f,endPoint + 100),Quaternion.identity);
+						previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(position.x,-0.5876374f,endPoint + 100),Quaternion.identity);
 						previousTime.transform.Rotate (0,90,0);
 						previousTime.renderer.enabled=false;
 						if(levelName) {
@@ -280,7 +280,7 @@ public class trackEndless : MonoBehaviour {
 							FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 							tunnel = !tunnel;
 						}
-						previousTime.transform.position = new Vector3(2.46643f,-0.5876374f,endPoint + 100 );
+						previousTime.transform.position = new Vector3(position.x,-0.5876374f,endPoint + 100 );
 						instantiate=false;
 						Invoke ("setting",2.5f );
 					}
@@ -327,7 +327,7 @@ public class trackEndless : MonoBehaviour {
 								FirstTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel = !tunnel;
 							}
-							previousTime.transform.position = new Vector3(2.46643f,-0.5876374f,endPoint +150 );
+							previousTime.transform.position = new Vector3(position.x,-0.5876374f,endPoint +150 );
 							instantiate=false;
 							Invoke ("setting",3.5f );
 						} else if (timer <= 0) {
@@ -343,7 +343,7 @@ public class trackEndless : MonoBehaviour {
 								endlessmodeGraphics.gameMode="GameOver";
 							}
 
-							previousTime.transform.position = new Vector3(2.46643f,-0.5876374f,endPoint + 95 );
+							previousTime.transform.position = new Vector3(position.x,-0.5876374f,endPoint + 95 );
 							firstTrigger = false;
 							instantiate=false;
 							Invoke ("setting",3.5f );
