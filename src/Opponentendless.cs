@@ -177,9 +177,9 @@ public class Opponentendless : MonoBehaviour {
 									// This mirrors the model along x when needed, so a scale of -2
 									// becomes 2; the punch branch flips the opposite way.
 									if(opponent.localScale.x <= -1.5){
-										Vector3 tempScale = opponent.localScale;
-										tempScale.x *= -1;
-										opponent.localScale = tempScale;
+										Vector3 scale = opponent.localScale;
+										scale.x *= -1;
+										opponent.localScale = scale;
 									}
 									if (playOnce){
 										audio.PlayOneShot(kickSound);
@@ -198,9 +198,9 @@ public class Opponentendless : MonoBehaviour {
 								{
 									punchOnce=false;
 									if(opponent.localScale.x >= 1.5){
-										Vector3 tempScale = opponent.localScale;
-										tempScale.x *= -1;
-										opponent.localScale = tempScale;
+										Vector3 scale = opponent.localScale;
+										scale.x *= -1;
+										opponent.localScale = scale;
 									}
 									if (playOnce){
 										audio.PlayOneShot(kickSound);
@@ -238,9 +238,9 @@ public class Opponentendless : MonoBehaviour {
 								{
 									attackOnce=false;
 									if(opponent.localScale.x >= 1.5){
-										Vector3 tempScale = opponent.localScale;
-										tempScale.x *= -1;
-										opponent.localScale = tempScale;
+										Vector3 scale = opponent.localScale;
+										scale.x *= -1;
+										opponent.localScale = scale;
 									}
 									if (playOnce){
 										audio.PlayOneShot(kickSound);
@@ -257,9 +257,9 @@ public class Opponentendless : MonoBehaviour {
 								{
 									punchOnce=false;
 									if(opponent.localScale.x <= -1.5){
-										Vector3 tempScale = opponent.localScale;
-										tempScale.x *= -1;
-										opponent.localScale = tempScale;
+										Vector3 scale = opponent.localScale;
+										scale.x *= -1;
+										opponent.localScale = scale;
 									}
 									if (playOnce){
 										audio.PlayOneShot(kickSound);
@@ -304,9 +304,9 @@ public class Opponentendless : MonoBehaviour {
 							{
 								attackOnce=false;
 								if(opponent.localScale.x <= -1.5){
-									Vector3 tempScale = opponent.localScale;
-									tempScale.x *= -1;
-									opponent.localScale = tempScale;
+									Vector3 scale = opponent.localScale;
+									scale.x *= -1;
+									opponent.localScale = scale;
 								}
 								if (playOnce){
 									audio.PlayOneShot(kickSound);

@@ -335,9 +335,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
-							Vector3 temp = transform.localScale;
-							temp.x*=-1;
-							transform.localScale =temp; 	   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale; 	   
 						}
 					}
 			
@@ -345,9 +345,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x >=1.5f)
 						{
-							Vector3 temp = transform.localScale;
-							temp.x*=-1;
-							transform.localScale =temp; 	   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale; 	   
 						}
 					}
 			
@@ -355,9 +355,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
-							Vector3 temp6 = transform.localScale;
-							temp6.x*=-1;
-							transform.localScale =temp6;   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale;   
 						}
 					}
 			
@@ -840,9 +840,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
-							Vector3 temp = transform.localScale;
-							temp.x*=-1;
-							transform.localScale =temp; 	   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale; 	   
 						}
 					}
 					
@@ -850,9 +850,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x >=1.5f)
 						{
-							Vector3 temp = transform.localScale;
-							temp.x*=-1;
-							transform.localScale =temp; 	   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale; 	   
 						}
 					}
 					
@@ -860,9 +860,9 @@ public class PlayerControl : MonoBehaviour
 					{
 						if(transform.localScale.x <=-1.5f)
 						{
-							Vector3 temp = transform.localScale;
-							temp.x*=-1;
-							transform.localScale =temp;   
+							Vector3 scale = transform.localScale;
+							scale.x*=-1;
+							transform.localScale =scale;   
 						}
 					}
 					
@@ -947,9 +947,9 @@ public class PlayerControl : MonoBehaviour
 				Invoke("crashOn",survive.length);
 				
 				// The collider is widened while down and restored to 0.45 wide by crashOn.
-				BoxCollider bop = transform.GetComponent<BoxCollider>();
-				bop.size = new Vector3(0.83f,bop.size.y,bop.size.z);
-				bop.center = new Vector3(0.52f,bop.center.y,bop.center.z);
+				BoxCollider box = transform.GetComponent<BoxCollider>();
+				box.size = new Vector3(0.83f,box.size.y,box.size.z);
+				box.center = new Vector3(0.52f,box.center.y,box.center.z);
 					
 				}
 				else if(attackCount <3 && attackCount >0 && !crash){
@@ -979,9 +979,9 @@ public class PlayerControl : MonoBehaviour
 				{
 					transform.rigidbody.constraints= RigidbodyConstraints.None;
 				}
-				BoxCollider bop = player.GetComponent<BoxCollider>();
-				bop.center = new Vector3(0.4f,bop.center.y,bop.center.z);
-				bop.size = new Vector3(1.29f,bop.size.y,bop.size.z);
+				BoxCollider box = player.GetComponent<BoxCollider>();
+				box.center = new Vector3(0.4f,box.center.y,box.center.z);
+				box.size = new Vector3(1.29f,box.size.y,box.size.z);
 				
 				player.animation.Play(death.name,PlayMode.StopAll);
 				ragdoll.FindChild("biker_fat-01").transform.renderer.material.mainTexture = Resources.Load(biker) as Texture;
@@ -1052,9 +1052,9 @@ public class PlayerControl : MonoBehaviour
 		leftTarget.position = new Vector3(leftTarget.position.x, leftTarget.position.y, player.position.z);
 		rightTarget.position = new Vector3(rightTarget.position.x, rightTarget.position.y, player.position.z);
 		
-		BoxCollider bop = transform.GetComponent<BoxCollider>();
-		bop.size = new Vector3(0.45f,bop.size.y,bop.size.z);
-		bop.center = new Vector3(0.02f,bop.center.y,bop.center.z);
+		BoxCollider box = transform.GetComponent<BoxCollider>();
+		box.size = new Vector3(0.45f,box.size.y,box.size.z);
+		box.center = new Vector3(0.02f,box.center.y,box.center.z);
 		
 	}
 	

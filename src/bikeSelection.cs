@@ -62,7 +62,7 @@ public class bikeSelection : MonoBehaviour {
 	Rect bundlePurchaseRect;
 	bool endlessBtnClicked;
 	bool timemodeBtnClicked;
-	bool knockutBtnClicked;
+	bool knockoutBtnClicked;
 	
 	int levels;
 	public Texture insufficientCredit;
@@ -215,7 +215,7 @@ public class bikeSelection : MonoBehaviour {
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
 				// Only the first flag that is set counts; each is set by a touch on its mode
 				// button.
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -233,7 +233,7 @@ public class bikeSelection : MonoBehaviour {
 				print(bikeMesh+" : "+bikerMesh);
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -251,7 +251,7 @@ public class bikeSelection : MonoBehaviour {
 				print(bikeMesh+" : "+bikerMesh);
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -269,7 +269,7 @@ public class bikeSelection : MonoBehaviour {
 				print(bikeMesh+" : "+bikerMesh);
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -287,7 +287,7 @@ public class bikeSelection : MonoBehaviour {
 				print(bikeMesh+" : "+bikerMesh);
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -305,7 +305,7 @@ public class bikeSelection : MonoBehaviour {
 				print(bikeMesh+" : "+bikerMesh);
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -322,7 +322,7 @@ public class bikeSelection : MonoBehaviour {
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
 				print(bikeMesh+" : "+bikerMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -340,7 +340,7 @@ public class bikeSelection : MonoBehaviour {
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
 				print(bikeMesh+" : "+bikerMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -356,7 +356,7 @@ public class bikeSelection : MonoBehaviour {
 				string bikeMesh =bike9.transform.FindChild("bike_crb").transform.renderer.material.mainTexture.name;
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -372,7 +372,7 @@ public class bikeSelection : MonoBehaviour {
 				string bikeMesh =bike10.transform.FindChild("bike_crb").transform.renderer.material.mainTexture.name;
 				PlayerPrefs.SetString("bikerMesh",bikerMesh);
 				PlayerPrefs.SetString("bikeMesh",bikeMesh);
-				if(knockutBtnClicked){
+				if(knockoutBtnClicked){
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 				}
 				else if(endlessBtnClicked){
@@ -558,7 +558,7 @@ public class bikeSelection : MonoBehaviour {
 						loadingbar=true;
 						// The flags here are crossed: touching the knockout rect sets
 						// timemodeBtnClicked, and touching the time-mode rect below sets
-						// knockutBtnClicked. Update's playBtnClicked branch reads these flags to
+						// knockoutBtnClicked. Update's playBtnClicked branch reads these flags to
 						// choose which PlayerPrefs keys to write.
 						timemodeBtnClicked = true;
 						playBtnClicked = true;
@@ -569,7 +569,7 @@ public class bikeSelection : MonoBehaviour {
 				if (GameMode&& showTutorial==1) {
 					if (timeModeRect.Contains (v2dTouchPos)) {
 						loadingbar=true;
-						knockutBtnClicked = true;
+						knockoutBtnClicked = true;
 						
 						timeModeRect = new Rect (Screen.width * 0.36f, Screen.height * 0.29f, Screen.width * 0.27f, Screen.width * 0.27f*344/383);
 						playBtnClicked = true;

@@ -89,8 +89,8 @@ public class boostercollision : MonoBehaviour
         if ((transform.position.z - player.position.z) < -0.5f)
         {
             // Random.Range with ints excludes the upper bound, so this yields 0, 1 or 2.
-            int boosterAndThugs = Random.Range(0, 3);
-            transform.position = new Vector3(xAxisLanes[boosterAndThugs], 1.3f, transform.position.z + distance);
+            int lane = Random.Range(0, 3);
+            transform.position = new Vector3(xAxisLanes[lane], 1.3f, transform.position.z + distance);
         }
 
         // When the tutorial raises lifebar, the life pickup is placed in the left lane 50 units
@@ -204,8 +204,8 @@ public class boostercollision : MonoBehaviour
             }
             // Every collected pickup is respawned ahead, including ones just deactivated by the
             // tutorial, whose position still changes while inactive.
-            int boosterAndThugs = Random.Range(0, 3);
-            transform.position = new Vector3(xAxisLanes[boosterAndThugs], 1.3f, transform.position.z + distance);
+            int lane = Random.Range(0, 3);
+            transform.position = new Vector3(xAxisLanes[lane], 1.3f, transform.position.z + distance);
         }
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class controlsofPlayer : MonoBehaviour {
 
 	public WheelCollider frontWheel1;
-	WheelSkidmarks jsScript;
+	WheelSkidmarks skidmarks;
 	void Start () {
 
 	}
@@ -15,8 +15,8 @@ public class controlsofPlayer : MonoBehaviour {
 	void FixedUpdate () {
 		if (transform.GetComponent<PlayerControl> ().lapCompletebool == true) 
 		{
-			jsScript = frontWheel1.GetComponent<WheelSkidmarks>();
-			jsScript.enabled = true;
+			skidmarks = frontWheel1.GetComponent<WheelSkidmarks>();
+			skidmarks.enabled = true;
 		}
 	}
 }

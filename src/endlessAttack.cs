@@ -33,7 +33,7 @@ public class endlessAttack : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		Opponentendless temp=itself.GetComponent<Opponentendless>();
+		Opponentendless opponent=itself.GetComponent<Opponentendless>();
 		// In any other scene attacking keeps its previous value.
 		if(Application.loadedLevelName.Equals("endlessMode")){
 			attacking =Player.GetComponent<endlessmodeControl>().isAttacking;}
@@ -42,7 +42,7 @@ public class endlessAttack : MonoBehaviour {
 		if (col.gameObject.tag.Equals ("PlayerAttack") && attacking) {
 			// countonce blocks further hits until unstableBike runs at the end of the wobble clip,
 			// so each wobble counts only one hit.
-			if(temp.crashed==false && countonce==true){
+			if(opponent.crashed==false && countonce==true){
 				count=count+1; 
 				itself.GetComponent<Opponentendless>().unstability=true;
 				itself.animation.Play(unstable.name, PlayMode.StopAll);
@@ -66,7 +66,7 @@ public class endlessAttack : MonoBehaviour {
 			{
 				if(PlayerPrefs.GetInt("SoundOff")==0){
 					audio.PlayOneShot(crashSound);}
-				temp.crashed=true;
+				opponent.crashed=true;
 				Invoke("shadowsOn",1f);
 				Invoke("shadowsOff",4.2f);
 				itself.animation.Play(survive.name,PlayMode.StopAll);

@@ -200,13 +200,13 @@ public class endlessTallguyControl : MonoBehaviour {
 					attackCount = 0;
 					counter = 0;
 					shadowsOff ();
-					BoxCollider b = player.GetComponent<BoxCollider> ();
+					BoxCollider box = player.GetComponent<BoxCollider> ();
 		
 					// Riding collider shape. Crashes move the centre to 0.45 or 0.46 and widen the
 					// size to 0.84, so these values undo that.
-					b.center = new Vector3 (-0.03f, b.center.y, b.center.z);
+					box.center = new Vector3 (-0.03f, box.center.y, box.center.z);
 		
-					b.size = new Vector3 (0.5f, b.size.y, b.size.z);
+					box.size = new Vector3 (0.5f, box.size.y, box.size.z);
 		
 					collideOnce = true;
 					raceSound.SetActive (true);
@@ -511,9 +511,9 @@ public class endlessTallguyControl : MonoBehaviour {
                     if (player.localScale.x <= -1.5)
                     {
 
-                        Vector3 temp34 = player.localScale;
-                        temp34.x = -temp34.x;
-                        player.localScale = temp34;
+                        Vector3 scale = player.localScale;
+                        scale.x = -scale.x;
+                        player.localScale = scale;
                     }
                 }
                 else if ((player.position.y >= 14.03454) && (player.position.y < 17.64518f))
@@ -521,9 +521,9 @@ public class endlessTallguyControl : MonoBehaviour {
                     if (player.localScale.x >= 1.5)
                     {
 
-                        Vector3 temp34 = player.localScale;
-                        temp34.x = -temp34.x;
-                        player.localScale = temp34;
+                        Vector3 scale = player.localScale;
+                        scale.x = -scale.x;
+                        player.localScale = scale;
                     }
                 }
                 player.animation.Play(stunt1.name, PlayMode.StopAll);
@@ -734,9 +734,9 @@ void crashOn() {
 		
     counter = 0;
 
-	BoxCollider m = player.GetComponent<BoxCollider> ();
+	BoxCollider box = player.GetComponent<BoxCollider> ();
 	
-	m.center = new Vector3 (0.02f, m.center.y, m.center.z);
+	box.center = new Vector3 (0.02f, box.center.y, box.center.z);
 
 }
 	
@@ -805,8 +805,8 @@ void crashOn() {
 					 
 												audioplayOnce = false;
 										}
-										BoxCollider b = player.GetComponent<BoxCollider> ();
-										b.center = new Vector3 (0.46f, b.center.y, b.center.z);
+										BoxCollider box = player.GetComponent<BoxCollider> ();
+										box.center = new Vector3 (0.46f, box.center.y, box.center.z);
 										
 										if (player.position.x >= 5.3f) {
 					
@@ -860,9 +860,9 @@ void crashOn() {
 			}
 		
 			shadowsOff ();
-			BoxCollider b = player.GetComponent<BoxCollider> ();
-			b.center = new Vector3 (0.45f, b.center.y, b.center.z);
-			b.size = new Vector3 (0.84f, b.size.y, b.size.z);
+			BoxCollider box = player.GetComponent<BoxCollider> ();
+			box.center = new Vector3 (0.45f, box.center.y, box.center.z);
+			box.size = new Vector3 (0.84f, box.size.y, box.size.z);
 			player.animation.Play (death.name, PlayMode.StopAll);
 		ragdoll = (Transform)Instantiate(ragdollprefab,player.transform.position+new Vector3(0,1f,0),Quaternion.identity);
 		ragdoll.Rotate(270,90,0);
@@ -911,9 +911,9 @@ void crashOn() {
 			}
 		
 		shadowsOff();
-		BoxCollider b = player.GetComponent<BoxCollider> ();
-		b.center = new Vector3 (0.45f, b.center.y, b.center.z);
-		b.size = new Vector3 (0.84f, b.size.y, b.size.z);
+		BoxCollider box = player.GetComponent<BoxCollider> ();
+		box.center = new Vector3 (0.45f, box.center.y, box.center.z);
+		box.size = new Vector3 (0.84f, box.size.y, box.size.z);
 			player.animation.Play (death.name, PlayMode.StopAll);
 		ragdoll = (Transform)Instantiate(ragdollprefab,player.transform.position+new Vector3(0,1f,0),Quaternion.identity);
 		ragdoll.Rotate(270,90,0);

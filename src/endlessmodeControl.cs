@@ -269,9 +269,9 @@ public class endlessmodeControl : MonoBehaviour
 			attackCount=0;
 			counter=0;
 			shadowsOff();
-			BoxCollider player_controller = player.GetComponent<BoxCollider>();
-			player_controller.center = new Vector3( 0.02f, player_controller.center.y, player_controller.center.z );
-			player_controller.size = new Vector3(0.45f, player_controller.size.y, player_controller.size.z);
+			BoxCollider box = player.GetComponent<BoxCollider>();
+			box.center = new Vector3( 0.02f, box.center.y, box.center.z );
+			box.size = new Vector3(0.45f, box.size.y, box.size.z);
 			this.collideOnce = true;
 			this.raceSound.SetActive(true);
 			this.audio.enabled = true;
@@ -717,11 +717,11 @@ public class endlessmodeControl : MonoBehaviour
 					this.rightTarget.position=new Vector3 (this.rightTarget.position.x,this.rightTarget.position.y,this.player.position.z);
 					player.rigidbody.velocity=Vector3.zero;
 					player.rigidbody.angularVelocity=Vector3.zero;
-					BoxCollider player_controller = player.GetComponent<BoxCollider>();
+					BoxCollider box = player.GetComponent<BoxCollider>();
 					// The collider is widened to 0.4/1.29 during a crash or death and set back to
 					// 0.02/0.45 in crashOn and on continue. Keep these three places in step.
-					player_controller.center = new Vector3( 0.4f, player_controller.center.y, player_controller.center.z );
-					player_controller.size = new Vector3(1.29f, player_controller.size.y, player_controller.size.z);
+					box.center = new Vector3( 0.4f, box.center.y, box.center.z );
+					box.size = new Vector3(1.29f, box.size.y, box.size.z);
 					player.animation.Play(survive.name, PlayMode.StopAll);
 					this.raceSound.SetActive(false);
 					this.nitroLeft.gameObject.SetActive(false);
@@ -791,9 +791,9 @@ public class endlessmodeControl : MonoBehaviour
 			}
 			this.shadowsOff ();
 			
-			BoxCollider player_controller = player.GetComponent<BoxCollider> ();
-			player_controller.center = new Vector3 (0.4f, player_controller.center.y, player_controller.center.z);
-			player_controller.size = new Vector3 (1.29f, player_controller.size.y, player_controller.size.z);
+			BoxCollider box = player.GetComponent<BoxCollider> ();
+			box.center = new Vector3 (0.4f, box.center.y, box.center.z);
+			box.size = new Vector3 (1.29f, box.size.y, box.size.z);
 			
 			this.ragdoll = (Transform)Instantiate (ragdollprefab, player.transform.position + new Vector3 (0f, 1.0f, 0f), Quaternion.identity);
 			this.ragdoll.Rotate (0, 90, 0);
@@ -840,9 +840,9 @@ public class endlessmodeControl : MonoBehaviour
 				}
 
 				this.shadowsOff ();
-				BoxCollider player_controller = player.GetComponent<BoxCollider> ();
-				player_controller.center = new Vector3 (0.4f, player_controller.center.y, player_controller.center.z);
-				player_controller.size = new Vector3 (1.29f, player_controller.size.y, player_controller.size.z);
+				BoxCollider box = player.GetComponent<BoxCollider> ();
+				box.center = new Vector3 (0.4f, box.center.y, box.center.z);
+				box.size = new Vector3 (1.29f, box.size.y, box.size.z);
 				
 				this.ragdoll = (Transform)Instantiate (ragdollprefab, player.transform.position + new Vector3 (0f, 1.0f, 0f), Quaternion.identity);
 				this.ragdoll.Rotate (0, 90, 0);
@@ -898,9 +898,9 @@ public class endlessmodeControl : MonoBehaviour
 		this.audioplayOnce=true;
 		player.animation.Play(race.name, PlayMode.StopAll);
 		this.raceSound.SetActive(true);
-		BoxCollider player_controller = player.GetComponent<BoxCollider>();
-		player_controller.center = new Vector3( 0.02f, player_controller.center.y, player_controller.center.z );
-		player_controller.size = new Vector3(0.45f, player_controller.size.y, player_controller.size.z);
+		BoxCollider box = player.GetComponent<BoxCollider>();
+		box.center = new Vector3( 0.02f, box.center.y, box.center.z );
+		box.size = new Vector3(0.45f, box.size.y, box.size.z);
 	}
 	
 }

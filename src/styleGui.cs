@@ -764,13 +764,13 @@ public class styleGui : MonoBehaviour {
 		}
 		
 	Vector2 touch;
-		foreach (Touch temp in Input.touches) 
+		foreach (Touch t in Input.touches) 
 		{
-			if (temp.phase != TouchPhase.Ended &&  temp.phase != TouchPhase.Canceled )
+			if (t.phase != TouchPhase.Ended &&  t.phase != TouchPhase.Canceled )
 			{
 				// Touch positions start at the bottom-left, while GUI rects start at the top-left,
 				// so y is flipped before the Contains tests.
-				touch = new Vector2(temp.position.x, Screen.height - temp.position.y);
+				touch = new Vector2(t.position.x, Screen.height - t.position.y);
  			
  			// A held touch over a button swaps in a rect about 10% larger and shifted up-left by
  			// 1% of the screen; otherwise the default rect is restored. The defaults must match

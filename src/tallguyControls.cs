@@ -12,7 +12,7 @@ public Texture buyIt;
 public Transform leftTarget;
 public Transform rightTarget;
 public Transform scorePopup;
-WheelSkidmarks jsScript;
+WheelSkidmarks skidmarks;
 public static AudioSource audioSource;
 public static  bool lost;
 public AudioClip lapClearSound;
@@ -238,8 +238,8 @@ void staminaTexture(){
 				
 						}
 			     if(lapCompletebool && startGame){
-									  jsScript = rearWheel1.GetComponent<WheelSkidmarks>(); 
-									  jsScript.enabled = true;
+									  skidmarks = rearWheel1.GetComponent<WheelSkidmarks>(); 
+									  skidmarks.enabled = true;
 									}
 	
 			 // The race animation is restarted every frame unless something else owns the rider
@@ -270,16 +270,16 @@ if(transform.GetComponent<Common>().position < totalOpp){
 					// picks the facing.
 					if(transform.position.y > -5.495418f && transform.position.y < 14.03454f){
 					   if(transform.localScale.x <= -1.5f){
-					     Vector3 temp = transform.localScale;
-					     temp.x *= -1;
-					     transform.localScale = temp;
+					     Vector3 scale = transform.localScale;
+					     scale.x *= -1;
+					     transform.localScale = scale;
 					    }
 					   }else if(transform.position.y >= 14.03454){
 					     if(transform.position.y < 17.64518f){
 					     if(transform.localScale.x >= 1.5f){
-					     Vector3 temp = transform.localScale;
-					     temp.x *= -1;
-					     transform.localScale = temp;
+					     Vector3 scale = transform.localScale;
+					     scale.x *= -1;
+					     transform.localScale = scale;
 					    }
 					   }
 					   }
@@ -545,16 +545,16 @@ print("lapclear voice");
 	MotorCamera.reverse = true;
 					if(transform.position.y > -5.495418f && transform.position.y < 14.03454f){
 					   if(transform.localScale.x <= -1.5f){
-					     Vector3 temp = transform.localScale;
-					     temp.x *= -1;
-					     transform.localScale = temp;
+					     Vector3 scale = transform.localScale;
+					     scale.x *= -1;
+					     transform.localScale = scale;
 					    }
 					   }else if(transform.position.y >= 14.03454){
 					     if(transform.position.y < 17.64518f){
 					     if(transform.localScale.x >= 1.5f){
-					     Vector3 temp = transform.localScale;
-					     temp.x *= -1;
-					     transform.localScale = temp;
+					     Vector3 scale = transform.localScale;
+					     scale.x *= -1;
+					     transform.localScale = scale;
 					    }
 					   }
 					   }
@@ -614,16 +614,16 @@ void OnCollisionEnter(Collision col){
 			// road, so the knockdown animation plays inside the track.
 			if(transform.position.x <= -2.8f){
 	if(transform.localScale.x >= 1.5f){
-									Vector3 temp = transform.localScale;
-									temp.x *= -1;
-									transform.localScale = temp;
+									Vector3 scale = transform.localScale;
+									scale.x *= -1;
+									transform.localScale = scale;
 								}
 					transform.position += new Vector3(0.5f,0,0);			}
 			if(transform.position.x > 7f){
 			if(transform.localScale.x <= -1.5f){
-									Vector3 temp = transform.localScale;
-									temp.x *= -1;
-									transform.localScale = temp;
+									Vector3 scale = transform.localScale;
+									scale.x *= -1;
+									transform.localScale = scale;
 								}
 				transform.position -= new Vector3(0.5f,0,0);
 				}
@@ -638,8 +638,8 @@ void OnCollisionEnter(Collision col){
 			audio.PlayOneShot(surviveSound);
 			audioplayOnce = false;
 			}
-			   BoxCollider col1 = transform.GetComponent<BoxCollider>();
-						  col1.center = new Vector3(0.46f,col1.center.y,col1.center.z);
+			   BoxCollider box = transform.GetComponent<BoxCollider>();
+						  box.center = new Vector3(0.46f,box.center.y,box.center.z);
 			   leftTarget.position = new Vector3(leftTarget.position.x,leftTarget.position.y,player.position.z);
 			  rightTarget.position = new Vector3(rightTarget.position.x,rightTarget.position.y,player.position.z);
 			// crashOn ends the knockdown once the survive clip has played; the skip button calls
@@ -668,9 +668,9 @@ void OnCollisionEnter(Collision col){
 	transform.rigidbody.constraints = RigidbodyConstraints.None;
 	}
 	
-	BoxCollider col1 = player.GetComponent<BoxCollider>();
-						  col1.center = new Vector3(0.45f,col1.center.y,col1.center.z);
-						  col1.size = new Vector3(0.84f,col1.size.y,col1.size.z);
+	BoxCollider box = player.GetComponent<BoxCollider>();
+						  box.center = new Vector3(0.45f,box.center.y,box.center.z);
+						  box.size = new Vector3(0.84f,box.size.y,box.size.z);
 	player.animation.Play(death.name, PlayMode.StopAll);
 	
 	 ragdoll.FindChild("biker-v3").transform.renderer.material.mainTexture = Resources.Load(biker) as Texture;
@@ -728,8 +728,8 @@ crash = false;
 player.animation.Play(race.name, PlayMode.StopAll);
 raceSound.SetActive(true);
 	TrafficManager.gameStatus = true;
-	  BoxCollider col = transform.GetComponent<BoxCollider>();
-						  col.center = new Vector3(0.02f,col.center.y,col.center.z);
+	  BoxCollider box = transform.GetComponent<BoxCollider>();
+						  box.center = new Vector3(0.02f,box.center.y,box.center.z);
 			
 }
 void gameover(){

@@ -29,7 +29,7 @@ public class trackEndless : MonoBehaviour {
 	public AnimationClip brake;
 	public AudioClip brakeSound;
 	private endlessmodeGraphics script;
-	bool levelName;
+	bool heavyBike;
 	private bool startTimer;
 	private bool onceBrake;
 	private bool death;
@@ -49,10 +49,10 @@ public class trackEndless : MonoBehaviour {
 		firstTrigger=true;
 
 		if(Application.loadedLevelName.Equals("heavybikeGame")) {
-			levelName = true;
+			heavyBike = true;
 		}
 		else if(Application.loadedLevelName.Equals("endlessMode")) {
-			levelName = false;
+			heavyBike = false;
 		}
 
 		if (level == 1) {
@@ -69,10 +69,10 @@ public class trackEndless : MonoBehaviour {
 			previousTime.renderer.enabled=false;
 		}
 
-		if(levelName) {
+		if(heavyBike) {
 			player.GetComponent<endlessTallguyControl>().timefinish=previousTime.transform;
 		}
-		else if (!levelName) {
+		else if (!heavyBike) {
 			player.GetComponent<endlessmodeControl>().timefinish=previousTime.transform;
 		}
 		trackBool = !trackBool;
@@ -111,11 +111,11 @@ public class trackEndless : MonoBehaviour {
 
 	void Update() {
 		
-		if(levelName) {
+		if(heavyBike) {
 			playercrashed = player.GetComponent<endlessTallguyControl>().crash;
 			death = endlessTallguyControl.isdead;
 		}
-		else if (!levelName) {
+		else if (!heavyBike) {
 			playercrashed = player.GetComponent<endlessmodeControl>().crash;
 			death = endlessmodeControl.isdead;
 		}
@@ -129,21 +129,21 @@ public class trackEndless : MonoBehaviour {
 		}
 		if (!playercrashed){ 
 			if(level==1){
-				if(levelName) {
+				if(heavyBike) {
 					startTimer=endlessTallguyControl.startGame;
 					distance = endlessTallguyControl.distance;
 				}
-				else if (!levelName) {
+				else if (!heavyBike) {
 					startTimer=endlessmodeControl.startGame;
 					distance = endlessmodeControl.distance;
 				}
 
 				if(timer<=0) {
 					player.rigidbody.velocity = Vector3.zero;
-					if(!levelName) {
+					if(!heavyBike) {
 						endlessmodeControl.timeover=true;
 					}
-					if(levelName) {
+					if(heavyBike) {
 						endlessTallguyControl.timeover=true;
 					}
 					// timer <= 0 holds every frame, so onceBrake makes the brake, sound and
@@ -169,13 +169,13 @@ public class trackEndless : MonoBehaviour {
 					audio.clip = lapclear;
 					audio.PlayOneShot(lapclear);
 
-					if(levelName) {
+					if(heavyBike) {
 						endlessTallguyControl.staminaBarCounter=endlessmodeGraphics.INITIAL_HEALTH;
 						endlessmodeGraphics.MAX_HEALTH=endlessmodeGraphics.INITIAL_HEALTH;
 						GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar= Resources.Load("staminabr-Green_BG") as Texture2D;
 					
 					}
-					else if (!levelName) {
+					else if (!heavyBike) {
 						endlessmodeControl.staminaBarCounter=endlessmodeGraphics.INITIAL_HEALTH;
 						endlessmodeGraphics.MAX_HEALTH=endlessmodeGraphics.INITIAL_HEALTH;
 						GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar= Resources.Load("staminabr-Green_BG") as Texture2D;
@@ -227,10 +227,10 @@ public class trackEndless : MonoBehaviour {
 			// Endless mode advances on every checkpoint and recreates the marker 100 past
 			// endPoint, handing its new transform to the rider control.
 			if (level == 0) {
-				if(levelName) {
+				if(heavyBike) {
 					distance = endlessTallguyControl.triggerDistance;
 				}
-				else if (!levelName) {
+				else if (!heavyBike) {
 					distance = endlessmodeControl.triggerDistance;
 				}
 				
@@ -251,10 +251,10 @@ public class trackEndless : MonoBehaviour {
 						previousTime=(GameObject)Instantiate (TimeFinishLine,new Vector3(position.x,-0.5876374f,endPoint + 100),Quaternion.identity);
 						previousTime.transform.Rotate (0,90,0);
 						previousTime.renderer.enabled=false;
-						if(levelName) {
+						if(heavyBike) {
 							player.GetComponent<endlessTallguyControl>().timefinish=previousTime.transform;
 						}
-						else if (!levelName) {
+						else if (!heavyBike) {
 							player.GetComponent<endlessmodeControl>().timefinish=previousTime.transform;
 						}
 						Invoke ("setting",2.5f );
@@ -289,13 +289,13 @@ public class trackEndless : MonoBehaviour {
 					if(instantiate) {
 						checkPoints++;
 						audio.clip = lapclear;
-						if(levelName) {
+						if(heavyBike) {
 							endlessTallguyControl.staminaBarCounter=endlessmodeGraphics.INITIAL_HEALTH;
 							endlessmodeGraphics.MAX_HEALTH=endlessmodeGraphics.INITIAL_HEALTH;
 							GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar= Resources.Load("staminabr-Green_BG") as Texture2D;
 
 						}
-						else if (!levelName) {
+						else if (!heavyBike) {
 							endlessmodeControl.staminaBarCounter=endlessmodeGraphics.INITIAL_HEALTH;
 							endlessmodeGraphics.MAX_HEALTH=endlessmodeGraphics.INITIAL_HEALTH;
 							GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar= Resources.Load("staminabr-Green_BG") as Texture2D;
