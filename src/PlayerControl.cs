@@ -525,7 +525,7 @@ public class PlayerControl : MonoBehaviour
 			leftPunchOnce=true;
 		}
 	
-		void reset1()
+		void toggleHover()
 		{
 			if(hover)
 			{
@@ -546,7 +546,7 @@ public class PlayerControl : MonoBehaviour
 				myTimer -= Time.deltaTime;
 				if(myTimer <= 1.5)
 				{
-					reset1();
+					toggleHover();
 					myTimer = 2;
 				}
 				if(hover)

@@ -339,7 +339,7 @@ public class endlessTallguyControl : MonoBehaviour {
         attackOnce = true;
         punchOnce = true;
     }
-	void reset1(){
+	void toggleHover(){
 		if (hover) {
 			hover = false;
 		}  else {
@@ -392,7 +392,7 @@ public class endlessTallguyControl : MonoBehaviour {
 		// falls to 1.5, then resets to 2, so the colour swaps every 0.5 seconds.
 		myTimer -= Time.deltaTime;
 			if (myTimer <= 1.5f) {
-				reset1();
+				toggleHover();
 				myTimer = 2;
 			} 
 	 	if(hover){script.staminaBar = Resources.Load<Texture2D>("staminabr-Green_BG");}else{script.staminaBar = Resources.Load<Texture2D>("staminabr-red_BG");}

@@ -429,7 +429,7 @@ public class endlessmodeControl : MonoBehaviour
 		leftPunchOnce=true;
 	}
 
-	void reset1()
+	void toggleHover()
 	{
 		if (hover) 
 		{
@@ -451,7 +451,7 @@ public class endlessmodeControl : MonoBehaviour
 			myTimer-=Time.deltaTime;
 			if (myTimer<=1.5f) 
 			{
-				reset1 ();
+				toggleHover();
 				myTimer=2;
 			}
 

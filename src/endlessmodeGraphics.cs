@@ -138,22 +138,22 @@ public class endlessmodeGraphics: MonoBehaviour
 
 		clockFGMaxWidth = clockFG.width;
 		showContinue = false;
-		btnHealthWidth = (int)(UnityEngine.Screen.height * (0.45f));
+		btnHealthWidth = (int)(Screen.height * (0.45f));
 		// 65/320 keeps the frame texture's aspect ratio. At a height of 720 this gives 324 × 65.8,
 		// which truncates to 65.
-		btnHealthHeight = (int)(UnityEngine.Screen.height * (0.45f) * 65f / 320f);
-		btnHealthX = (int)(UnityEngine.Screen.height * 1.1365f);
-		btnHealthY = (int)(UnityEngine.Screen.height * 0.03f);
+		btnHealthHeight = (int)(Screen.height * (0.45f) * 65f / 320f);
+		btnHealthX = (int)(Screen.height * 1.1365f);
+		btnHealthY = (int)(Screen.height * 0.03f);
 		// This starting value is replaced by MAX_HEALTH as soon as stamina drops below
 		// INITIAL_HEALTH.
 		currentHealth = 102;
 
-		continueRect = new Rect (UnityEngine.Screen.width * 0.49f, UnityEngine.Screen.height * 0.68f, UnityEngine.Screen.width * 0.35f, UnityEngine.Screen.width * 0.35f * 69f / 512f);
+		continueRect = new Rect (Screen.width * 0.49f, Screen.height * 0.68f, Screen.width * 0.35f, Screen.width * 0.35f * 69f / 512f);
 
 		showTutorial = PlayerPrefs.GetInt ("show");
 		
-		UnityEngine.Time.timeScale = 1;
-		UnityEngine.Time.fixedDeltaTime = 0.02f;
+		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
 		gameMode = "Idle";
 		showOnce = true;
 		gameoverCounterOnce = true;
@@ -178,18 +178,18 @@ public class endlessmodeGraphics: MonoBehaviour
 			GetComponent<AudioSource> ().enabled = false;
 		}
 
-		w = UnityEngine.Screen.width;
-		h = UnityEngine.Screen.height;
+		w = Screen.width;
+		h = Screen.height;
 		
 		labels.fontSize = GetFontSize (24);
 
 		dpGrp = new Rect (w * 0.02f, h * 0.02f, w * 0.50f, w * 0.50f);
-		pausePos = new Rect (UnityEngine.Screen.width * 0.78f, 10, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
-		pausePosBtn= new Rect (UnityEngine.Screen.width * 0.93f, UnityEngine.Screen.height*0.04f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f);
+		pausePos = new Rect (Screen.width * 0.78f, 10, Screen.width * 0.1f, Screen.width * 0.1f);
+		pausePosBtn= new Rect (Screen.width * 0.93f, Screen.height*0.04f, Screen.width * 0.05f, Screen.width * 0.05f);
 		grpRect = new Rect (0, 0, w, h);
 		// The dialog is centred on the screen, 80% of the width wide, with the texture's 512:226
 		// aspect ratio.
-		pauseDialoguePos = new Rect ((UnityEngine.Screen.width - UnityEngine.Screen.width * 0.8f) / 2, (UnityEngine.Screen.height - UnityEngine.Screen.width * 0.8f * 226f / 512f) / 2, UnityEngine.Screen.width * 0.8f, UnityEngine.Screen.width * 0.8f * 226f / 512f);
+		pauseDialoguePos = new Rect ((Screen.width - Screen.width * 0.8f) / 2, (Screen.height - Screen.width * 0.8f * 226f / 512f) / 2, Screen.width * 0.8f, Screen.width * 0.8f * 226f / 512f);
 
         resumePos = new Rect(grpRect.width * 0.63f, grpRect.height * 0.5f, grpRect.width * 0.2f, grpRect.width * 0.2f * 75f / 275f);
         pausenewGamePos = new Rect(grpRect.width * 0.17f, grpRect.height * 0.5f, grpRect.width * 0.2f, grpRect.width * 0.2f * 75f / 275f);
@@ -223,8 +223,8 @@ public class endlessmodeGraphics: MonoBehaviour
 
 		if (videoUnavailable) {
 			GUI.depth = 1;
-			labels.fontSize = System.Convert.ToInt32 (UnityEngine.Screen.width * 0.05f);
-			GUI.Label (new Rect (UnityEngine.Screen.width * 0.30f, UnityEngine.Screen.height * 0.1f, UnityEngine.Screen.width * 1.5f, UnityEngine.Screen.width * 0.7f * 104f / 402f),"Video not available!",labels);
+			labels.fontSize = System.Convert.ToInt32 (Screen.width * 0.05f);
+			GUI.Label (new Rect (Screen.width * 0.30f, Screen.height * 0.1f, Screen.width * 1.5f, Screen.width * 0.7f * 104f / 402f),"Video not available!",labels);
 			
 		
 		}
@@ -260,7 +260,7 @@ public class endlessmodeGraphics: MonoBehaviour
 						// exactly 0 and the score can cover the 1000-point cost. Otherwise the
 						// flag is just cleared.
 						if (endlessmodeControl.score >= 1000 && endlessmodeControl.staminaBarCounter == 0) {
-							UnityEngine.Time.timeScale = 1;
+							Time.timeScale = 1;
 							endlessmodeControl.staminaBarCounter = INITIAL_HEALTH;
 							MAX_HEALTH = INITIAL_HEALTH;
 							endlessmodeControl.score -= 1000;
@@ -273,7 +273,7 @@ public class endlessmodeGraphics: MonoBehaviour
 						
 						endlessTallguyControl.emptyStamina=false;
 						if (endlessTallguyControl.score >= 1000 && endlessTallguyControl.staminaBarCounter == 0) {
-							UnityEngine.Time.timeScale = 1;
+							Time.timeScale = 1;
 							endlessTallguyControl.staminaBarCounter = INITIAL_HEALTH;
 							MAX_HEALTH = INITIAL_HEALTH;
 							endlessTallguyControl.score -= 1000;
@@ -297,29 +297,29 @@ public class endlessmodeGraphics: MonoBehaviour
 				
 				// Width and height are passed in swapped order, so the stamina frame is drawn
 				// upright: about 65 px wide and 324 px tall on a 720 px screen.
-				GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.27f, btnHealthHeight, btnHealthWidth), staminaBar);
+				GUI.DrawTexture (new Rect (Screen.width * 0.01f, Screen.height * 0.27f, btnHealthHeight, btnHealthWidth), staminaBar);
 				if (MAX_HEALTH > 0) {
 					// Both the width and the height are negative, so the fill spreads left and up
 					// from its anchor at 64.5% of the screen height. A shorter bar therefore
 					// shrinks toward the bottom.
-					GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.043f , UnityEngine.Screen.height * 0.645f, btnHealthHeight-btnHealthHeight*1.400f, -newBarWidth), clockFG);
+					GUI.DrawTexture (new Rect (Screen.width * 0.043f , Screen.height * 0.645f, btnHealthHeight-btnHealthHeight*1.400f, -newBarWidth), clockFG);
 				}
-				GUI.BeginGroup (new Rect (0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height));
+				GUI.BeginGroup (new Rect (0, 0, Screen.width, Screen.height));
 				// One circle is drawn for each remaining life, from the top down. With 0 or fewer
 				// lives, none are drawn.
 				if (chances >= 3) {
-					GUI.DrawTexture (new Rect (UnityEngine.Screen.width - UnityEngine.Screen.width * 0.06f, UnityEngine.Screen.height * 0.31f, UnityEngine.Screen.width * 0.04f * 41f / 55f, UnityEngine.Screen.width * 0.04f), filledCircle1);
+					GUI.DrawTexture (new Rect (Screen.width - Screen.width * 0.06f, Screen.height * 0.31f, Screen.width * 0.04f * 41f / 55f, Screen.width * 0.04f), filledCircle1);
 				}
 				if (chances >= 2) {
-					GUI.DrawTexture (new Rect (UnityEngine.Screen.width - UnityEngine.Screen.width * 0.06f, UnityEngine.Screen.height * 0.23f, UnityEngine.Screen.width * 0.04f * 41f / 55f, UnityEngine.Screen.width * 0.04f), filledCircle1);
+					GUI.DrawTexture (new Rect (Screen.width - Screen.width * 0.06f, Screen.height * 0.23f, Screen.width * 0.04f * 41f / 55f, Screen.width * 0.04f), filledCircle1);
 				}
 				if (chances >= 1) {
-					GUI.DrawTexture (new Rect (UnityEngine.Screen.width - UnityEngine.Screen.width * 0.06f, UnityEngine.Screen.height * 0.15f, UnityEngine.Screen.width * 0.04f * 41f / 55f, UnityEngine.Screen.width * 0.04f), filledCircle1);
+					GUI.DrawTexture (new Rect (Screen.width - Screen.width * 0.06f, Screen.height * 0.15f, Screen.width * 0.04f * 41f / 55f, Screen.width * 0.04f), filledCircle1);
 				}
-				GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.00f, UnityEngine.Screen.height * 0.03f, UnityEngine.Screen.width * 0.15f, UnityEngine.Screen.width * 0.15f * 55f / 215f), scoreTexture);
-				GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.00f, UnityEngine.Screen.height * 0.11f, UnityEngine.Screen.width * 0.15f, UnityEngine.Screen.width * 0.15f * 55f / 215f), distanceTexture);
+				GUI.DrawTexture (new Rect (Screen.width * 0.00f, Screen.height * 0.03f, Screen.width * 0.15f, Screen.width * 0.15f * 55f / 215f), scoreTexture);
+				GUI.DrawTexture (new Rect (Screen.width * 0.00f, Screen.height * 0.11f, Screen.width * 0.15f, Screen.width * 0.15f * 55f / 215f), distanceTexture);
 
-				labels.fontSize = System.Convert.ToInt32 (UnityEngine.Screen.width * 0.022f);
+				labels.fontSize = System.Convert.ToInt32 (Screen.width * 0.022f);
 				string scoreString = null;
 				if (Application.loadedLevelName.Equals ("heavybikeGame")) {
 					distance = (int)endlessTallguyControl.distance;
@@ -327,14 +327,14 @@ public class endlessmodeGraphics: MonoBehaviour
 					
 					if (levels == 1) {
 						
-						GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.00f, UnityEngine.Screen.height * 0.19f, UnityEngine.Screen.width * 0.15f, UnityEngine.Screen.width * 0.15f * 55f / 215f), timerTexture);
+						GUI.DrawTexture (new Rect (Screen.width * 0.00f, Screen.height * 0.19f, Screen.width * 0.15f, Screen.width * 0.15f * 55f / 215f), timerTexture);
 						float timer = GameObject.Find ("Player").GetComponent<trackEndless> ().timer;
 						// The timer is shown as minutes and seconds. For example, 125.7 s becomes
 						// "02 : 05".
 						secs = (int)timer % 60; 
 						mins = ((int)timer) / 60;
 						textTime = string.Format ("{0:00} : {1:00}", mins, secs);
-						GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime, labels);
+						GUI.Label (new Rect (Screen.width * 0.02f , Screen.height*0.205f, Screen.width * 0.05f, Screen.width * 0.05f), textTime, labels);
 						
 					}
 				} else
@@ -344,20 +344,20 @@ public class endlessmodeGraphics: MonoBehaviour
 						
 						if (levels == 1) {
 							
-							GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.00f, UnityEngine.Screen.height * 0.19f , UnityEngine.Screen.width * 0.15f, UnityEngine.Screen.width * 0.15f * 55f / 215f), timerTexture);
+							GUI.DrawTexture (new Rect (Screen.width * 0.00f, Screen.height * 0.19f , Screen.width * 0.15f, Screen.width * 0.15f * 55f / 215f), timerTexture);
 							float timer = GameObject.Find ("Fatguy-on-harley_animated-FBX 1").GetComponent<trackEndless> ().timer;
 							secs = (int)timer % 60; 
 							mins = ((int)timer) / 60;
 							textTime = string.Format ("{0:00} : {1:00}", mins, secs);
-							GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f , UnityEngine.Screen.height*0.205f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textTime, labels);
+							GUI.Label (new Rect (Screen.width * 0.02f , Screen.height*0.205f, Screen.width * 0.05f, Screen.width * 0.05f), textTime, labels);
 						}
 					}
 				
 				string textDist = distance.ToString ();
 				
-				GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height*0.125f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), textDist, labels);
+				GUI.Label (new Rect (Screen.width * 0.02f, Screen.height*0.125f, Screen.width * 0.05f, Screen.width * 0.05f), textDist, labels);
 				
-				GUI.Label (new Rect (UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height*0.045f, UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.width * 0.05f), scoreString, labels);
+				GUI.Label (new Rect (Screen.width * 0.02f, Screen.height*0.045f, Screen.width * 0.05f, Screen.width * 0.05f), scoreString, labels);
 				GUI.EndGroup ();
 				// While the tutorial runs (show == 0) on the heavy bike, the pause button is
 				// enabled only at tilt step 14. Pressing it moves the tutorial on to step 16.
@@ -608,33 +608,33 @@ public class endlessmodeGraphics: MonoBehaviour
 				// A run that ends with the timer at or below 0 counts as time over. Any other
 				// ending shows the normal game-over title.
 				if (GameObject.FindGameObjectWithTag ("Player").GetComponent<trackEndless> ().timer <= 0f) {
-					GUI.DrawTexture (new Rect ((UnityEngine.Screen.width - UnityEngine.Screen.width * 0.25f) / 2, UnityEngine.Screen.height * 0.27f, UnityEngine.Screen.width * 0.25f, UnityEngine.Screen.width * 0.25f * 27f / 187f), timeovertexture);
+					GUI.DrawTexture (new Rect ((Screen.width - Screen.width * 0.25f) / 2, Screen.height * 0.27f, Screen.width * 0.25f, Screen.width * 0.25f * 27f / 187f), timeovertexture);
 				}
 
 				if (GameObject.FindGameObjectWithTag ("Player").GetComponent<trackEndless> ().timer > 0f) {
-					GUI.DrawTexture (new Rect ((UnityEngine.Screen.width - UnityEngine.Screen.width * 0.35f) / 2, UnityEngine.Screen.height * 0.22f, UnityEngine.Screen.width * 0.4f, UnityEngine.Screen.width * 0.4f * 59f / 365f), gameovertexture);
+					GUI.DrawTexture (new Rect ((Screen.width - Screen.width * 0.35f) / 2, Screen.height * 0.22f, Screen.width * 0.4f, Screen.width * 0.4f * 59f / 365f), gameovertexture);
 				}
 
 			}else if(levels == 0){
-				GUI.DrawTexture (new Rect ((UnityEngine.Screen.width - UnityEngine.Screen.width * 0.35f) / 2, UnityEngine.Screen.height * 0.22f, UnityEngine.Screen.width * 0.35f, UnityEngine.Screen.width * 0.35f * 59f / 365f), gameovertexture);
+				GUI.DrawTexture (new Rect ((Screen.width - Screen.width * 0.35f) / 2, Screen.height * 0.22f, Screen.width * 0.35f, Screen.width * 0.35f * 59f / 365f), gameovertexture);
 			}
 
-			labels.fontSize = System.Convert.ToInt32 (UnityEngine.Screen.width * 0.03f);
+			labels.fontSize = System.Convert.ToInt32 (Screen.width * 0.03f);
 
-			GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.27f, UnityEngine.Screen.height * 0.385f, UnityEngine.Screen.width * 0.07f, UnityEngine.Screen.width * 0.07f * 45f / 57f), scoreDisplay);
-			GUI.Label (new Rect (UnityEngine.Screen.width * 0.36f, UnityEngine.Screen.height * 0.4f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f), scoreString, labels);
+			GUI.DrawTexture (new Rect (Screen.width * 0.27f, Screen.height * 0.385f, Screen.width * 0.07f, Screen.width * 0.07f * 45f / 57f), scoreDisplay);
+			GUI.Label (new Rect (Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), scoreString, labels);
 
 
-			labels.fontSize = System.Convert.ToInt32 (UnityEngine.Screen.width * 0.03f);
+			labels.fontSize = System.Convert.ToInt32 (Screen.width * 0.03f);
 
 			if(levels == 0){
-				GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.56f, UnityEngine.Screen.height * 0.37f, UnityEngine.Screen.width * 0.08f, UnityEngine.Screen.width * 0.08f * 45f / 57f), positionDisplay);
-				GUI.Label (new Rect (UnityEngine.Screen.width * 0.635f, UnityEngine.Screen.height * 0.4f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f), distance.ToString (), labels);
+				GUI.DrawTexture (new Rect (Screen.width * 0.56f, Screen.height * 0.37f, Screen.width * 0.08f, Screen.width * 0.08f * 45f / 57f), positionDisplay);
+				GUI.Label (new Rect (Screen.width * 0.635f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), distance.ToString (), labels);
 			}
 			
 			if(levels == 1){
-				GUI.DrawTexture (new Rect (UnityEngine.Screen.width * 0.56f, UnityEngine.Screen.height * 0.37f, UnityEngine.Screen.width * 0.07f, UnityEngine.Screen.width * 0.07f * 45f / 57f), checkPointDisplay);
-				GUI.Label (new Rect (UnityEngine.Screen.width * 0.64f, UnityEngine.Screen.height * 0.4f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f), trackEndless.checkPoints.ToString (), labels);
+				GUI.DrawTexture (new Rect (Screen.width * 0.56f, Screen.height * 0.37f, Screen.width * 0.07f, Screen.width * 0.07f * 45f / 57f), checkPointDisplay);
+				GUI.Label (new Rect (Screen.width * 0.64f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), trackEndless.checkPoints.ToString (), labels);
 			}
 			
 			if(GUI.Button(menuPos, string.Empty, menuStyle)){
@@ -789,9 +789,9 @@ public class endlessmodeGraphics: MonoBehaviour
 				}
 				
 				if (continueRect.Contains (touchPos) && showContinue) {
-					continueRect = new Rect (UnityEngine.Screen.width * 0.48f, UnityEngine.Screen.height * 0.67f, UnityEngine.Screen.width * 0.37f, UnityEngine.Screen.width * 0.37f * 69f / 512f);
+					continueRect = new Rect (Screen.width * 0.48f, Screen.height * 0.67f, Screen.width * 0.37f, Screen.width * 0.37f * 69f / 512f);
 				} else {
-					continueRect = new Rect (UnityEngine.Screen.width * 0.49f, UnityEngine.Screen.height * 0.68f, UnityEngine.Screen.width * 0.35f, UnityEngine.Screen.width * 0.35f * 69f / 512f);
+					continueRect = new Rect (Screen.width * 0.49f, Screen.height * 0.68f, Screen.width * 0.35f, Screen.width * 0.35f * 69f / 512f);
 				}
 				
 				if (pausemenuPos.Contains (touchPos)) {
@@ -834,9 +834,9 @@ public class endlessmodeGraphics: MonoBehaviour
 				}
 				
 				if (pausePos.Contains (touchPos)) {
-					pausePos = new Rect (UnityEngine.Screen.width * 0.86f, 9, UnityEngine.Screen.width * 0.12f, UnityEngine.Screen.width * 0.12f);
+					pausePos = new Rect (Screen.width * 0.86f, 9, Screen.width * 0.12f, Screen.width * 0.12f);
 				} else {
-					pausePos = new Rect (UnityEngine.Screen.width * 0.87f, 10, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+					pausePos = new Rect (Screen.width * 0.87f, 10, Screen.width * 0.1f, Screen.width * 0.1f);
 				}
 
 			} else {
@@ -849,8 +849,8 @@ public class endlessmodeGraphics: MonoBehaviour
 				newGamePos = new Rect (grpRect.width * 0.25f, grpRect.height * 0.5f, grpRect.width * 0.2f, grpRect.width * 0.2f * 75f / 275f);
 				resumePos = new Rect (grpRect.width * 0.63f, grpRect.height * 0.5f, grpRect.width * 0.2f, grpRect.width * 0.2f * 75f / 275f);
 				pausemenuPos = new Rect (grpRect.width * 0.40f, grpRect.height * 0.5f, grpRect.width * 0.2f, grpRect.width * 0.2f * 75f / 275f);
-				pausePos = new Rect (UnityEngine.Screen.width * 0.87f, 10, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
-				continueRect =new Rect (UnityEngine.Screen.width * 0.49f, UnityEngine.Screen.height * 0.68f, UnityEngine.Screen.width * 0.35f, UnityEngine.Screen.width * 0.35f * 69f / 512f);
+				pausePos = new Rect (Screen.width * 0.87f, 10, Screen.width * 0.1f, Screen.width * 0.1f);
+				continueRect =new Rect (Screen.width * 0.49f, Screen.height * 0.68f, Screen.width * 0.35f, Screen.width * 0.35f * 69f / 512f);
 				
 				
 			}

@@ -227,7 +227,7 @@ void staminaTexture(){
 		if(staminaBarCounter == 0){
 			myTimer -= Time.deltaTime;
 			if(myTimer <= 1.5f){
-			reset1();
+			toggleHover();
 			myTimer = 2f;
 			}
 			if(hover){
@@ -466,7 +466,7 @@ if(transform.GetComponent<Common>().position < totalOpp){
 				playAnimationOnce = true;
 				
  }
- void reset1(){
+ void toggleHover(){
  if(hover){
 hover = false;
 }else{
